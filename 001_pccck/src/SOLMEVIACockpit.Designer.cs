@@ -81,7 +81,7 @@ namespace pccck {
 
 		public enum EditMode{
 			Select = 0,
-			Waypoints = 1,
+			Waypoint = 1,
 			POI = 2
 		};
 

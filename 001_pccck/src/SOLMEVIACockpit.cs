@@ -34,6 +34,10 @@ namespace pccck {
 												// IndexOutOfRange is thrown, and the catch turns it
 												// into false.
 												String strOut = System.Text.Encoding.ASCII.GetString(pItem.Value);
+												// Under Mono, libgdiplus (through libexif) puts the
+												// EXIF character code before the text.
+												if (strOut.StartsWith("ASCII\0\0\0"))
+													strOut = strOut.Substring(8);
 												string[] strInfo = strOut.Split(',');
 												if (strInfo[0] != "GEO-Information") {
 													MessageBox.Show("Fehler: Dieses JPG enthält keine GEO-Informationen!");
@@ -220,12 +224,14 @@ namespace pccck {
 			ptMouse.y = e.Location.Y;
 			pointD geoP = ScreenToGeo(ptMouse);
 			if(e.Button == MouseButtons.Left) {
-				if (_editmode == EditMode.Waypoints) {
+				if (_editmode == EditMode.Waypoint) {
 					oNew = new NavObjectWP();
 					oNew.Parent = this;
 					oNew.Longitude = geoP.x;
 					oNew.Latitude = geoP.y;
 					oNavObjects.Add(oNew);
+					// The waypoint placed last is the target that the simulation flies to.
+					ptTarget = geoP;
 					picbox.Invalidate();
 				}
 				if (_editmode == EditMode.POI) {
@@ -329,11 +335,27 @@ namespace pccck {
 			if (m_oImage == null)
 				return;
 			DrawCopter(e.Graphics);
+			DrawTarget(e.Graphics);
 			DrawNavObjects(e.Graphics);
 		}
 
 		private void timer1_Tick(object sender, EventArgs e) {
 			FlyCopter();
+		}
+
+		/// <summary>
+		/// Starts the simulation, which flies the copter toward the target until a left click.
+		/// </summary>
+		public void Simulate() {
+			timer1.Enabled = true;
+		}
+
+		/// <summary>
+		/// Removes the placed waypoints and POIs.
+		/// </summary>
+		public void ClearMap() {
+			oNavObjects.Clear();
+			picbox.Invalidate();
 		}
 
 		private void picbox_MouseMove(object sender, MouseEventArgs e) {

@@ -20,7 +20,7 @@ namespace PCCMON
         Ein = 0x01
     }
 
-    internal class TabAttribute : Attribute
+    internal class TabAttribute
     {
       string strTabClass;
 

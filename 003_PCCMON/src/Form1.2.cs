@@ -175,7 +175,7 @@ namespace PCCMON
             Attribute[] aoAttrs = new Attribute[2];
 
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Params");
+            aoAttrs[1] = new Tab("Params");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -185,7 +185,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Motore");
+            aoAttrs[1] = new Tab("Motore");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -194,7 +194,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Sicherheit");
+            aoAttrs[1] = new Tab("Sicherheit");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -203,7 +203,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Extras");
+            aoAttrs[1] = new Tab("Extras");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -213,7 +213,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Gyro");
+            aoAttrs[1] = new Tab("Gyro");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -222,7 +222,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("Mixer");
+            aoAttrs[1] = new Tab("Mixer");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 
@@ -232,7 +232,7 @@ namespace PCCMON
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
-            aoAttrs[1] = new TabAttribute("System");
+            aoAttrs[1] = new Tab("System");
 
             browseAttributes = new AttributeCollection(aoAttrs);
 

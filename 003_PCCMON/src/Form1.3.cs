@@ -898,6 +898,16 @@ namespace PCCMON
             osd.Invalidate();
         }
 
+        private void toolStrip_Simulate_Click(object sender, EventArgs e)
+        {
+            cockpit.Simulate();
+        }
+
+        private void toolStrip_ClearMap_Click(object sender, EventArgs e)
+        {
+            cockpit.ClearMap();
+        }
+
         private void toolStrip_Select_Click(object sender, EventArgs e)
         {
             // These three modes are mutually exclusive, and exactly one button stays checked.
