@@ -95,9 +95,9 @@ namespace PCCMON
         }
 
         /// <summary>
-        /// File layout: the 8-byte ASCII tag "SOLMEVIA_0001", then all 50 version bytes, then all 4096
-        /// settings bytes. Every save is therefore 4154 bytes long, however big the device's
-        /// settings really are.
+        /// File layout: the 8-byte ASCII tag "SOLMEVIA" (the first 8 bytes of "SOLMEVIA_0001"), then
+        /// all 50 version bytes, then all 4096 settings bytes. Every save is therefore 4154 bytes long,
+        /// however big the device's settings really are.
         /// </summary>
         public void Save()
         {
@@ -151,7 +151,7 @@ namespace PCCMON
                         // The tag is compared as the exact 8-character string, so any other
                         // header, or a file shorter than 8 bytes, is rejected.
                         oStream.Read(bHeader, 0, bHeader.Length);
-                        if (Encoding.UTF8.GetString(bHeader) != "SOLMEVIA_0001")
+                        if (Encoding.UTF8.GetString(bHeader) != "SOLMEVIA")
                         {
                             MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                             return;

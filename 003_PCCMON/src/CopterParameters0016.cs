@@ -127,7 +127,7 @@ namespace PCCMON
                 {
                     Stream oStream = oDlg.OpenFile();
                     oStream.Read(bSig, 0, bSig.Length);
-                    if (Encoding.UTF8.GetString(bSig) != "SOLMEVIA_0001")
+                    if (Encoding.UTF8.GetString(bSig) != "SOLMEVIA")
                     {
                         MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                         return;

@@ -115,7 +115,7 @@ namespace PCCMON
                     s.Read(bHeader, 0, bHeader.Length);
                     // The header must match byte for byte; a short file leaves zero bytes in
                     // bHeader and fails this check.
-                    if(System.Text.Encoding.UTF8.GetString(bHeader) != "SOLMEVIA_0001") {
+                    if(System.Text.Encoding.UTF8.GetString(bHeader) != "SOLMEVIA") {
                         s.Close();
                         System.Windows.Forms.MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                         return;

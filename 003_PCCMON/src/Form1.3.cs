@@ -508,12 +508,12 @@ namespace PCCMON
             }
             else if (sender == tbSerExt3)
             {
-                lSerExt2.Text = tbSerExt3.Value.ToString();
+                lSerExt3.Text = tbSerExt3.Value.ToString();
                 SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_EXT3, (sbyte)tbSerExt3.Value);
             }
             else if (sender == tbSerExt4)
             {
-                lSerExt2.Text = tbSerExt4.Value.ToString();
+                lSerExt4.Text = tbSerExt4.Value.ToString();
                 SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_EXT4, (sbyte)tbSerExt4.Value);
             }
             else if (sender == tbSerRollD)
