@@ -689,7 +689,7 @@ namespace PCCMON
                 string strName = Encoding.UTF8.GetString(bBuffer, CurrentMixer(), 8);
                 // A block whose first byte is zero is shown as "Leer" (empty) rather than as NUL
                 // characters.
-                if (string.IsNullOrEmpty(strName) || strName.StartsWith("\0"))
+                if (string.IsNullOrEmpty(strName) || strName.StartsWith("\0", StringComparison.Ordinal))
                 {
                     strName = "Leer";
                 }

@@ -323,7 +323,7 @@ namespace PCCMON
                 // Decodes all 8 name bytes, so trailing zero bytes stay in the string. A name
                 // whose first byte is zero is shown as "Leer".
                 string name = Encoding.UTF8.GetString(bBuffer, CurrentMixer(), 8);
-                if (String.IsNullOrEmpty(name) || name.StartsWith("\0"))
+                if (String.IsNullOrEmpty(name) || name.StartsWith("\0", StringComparison.Ordinal))
                     name = "Leer";
                 return name;
             }

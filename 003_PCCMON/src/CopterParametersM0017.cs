@@ -566,7 +566,7 @@ namespace PCCMON
         [Tab("Mixer"), Category("Mixer"), DisplayName("Name"), Description("Name des Mixers")]
         public string Mixername {
             // Reads a fixed 8-byte field; a name whose first byte is zero is shown as "Leer".
-            get { string s = Encoding.UTF8.GetString(bBuffer, this.CurrentMixer(), 8); if (String.IsNullOrEmpty(s) || s.StartsWith("\0")) s = "Leer"; return s; }
+            get { string s = Encoding.UTF8.GetString(bBuffer, this.CurrentMixer(), 8); if (String.IsNullOrEmpty(s) || s.StartsWith("\0", StringComparison.Ordinal)) s = "Leer"; return s; }
             // Clears the field first, so a shorter name leaves no old bytes behind, then forces
             // byte 7 to zero, so at most 7 bytes of the name are kept; a character split at that
             // point can leave a broken UTF-8 sequence.

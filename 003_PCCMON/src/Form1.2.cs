@@ -180,8 +180,8 @@ namespace PCCMON
             browseAttributes = new AttributeCollection(aoAttrs);
 
 
-            this.propertyGridParams.BrowsableAttributes = browseAttributes;
             this.propertyGridParams.SelectedObject = g_oParameters;
+            this.propertyGridParams.BrowsableAttributes = browseAttributes;
 
             aoAttrs = new Attribute[2];
             aoAttrs[0] = BrowsableAttribute.Yes;
@@ -1163,7 +1163,6 @@ namespace PCCMON
                 oSerialPort.ReadBufferSize = 16 * 1024;
                 oSerialPort.ReadTimeout = 5000;
                 oSerialPort.WriteTimeout = -1;
-                oSerialPort.ReceivedBytesThreshold = 1;
                 oSerialPort.Handshake = Handshake.None;
                 oSerialPort.StopBits = StopBits.One;
                 oSerialPort.DataBits = 8;

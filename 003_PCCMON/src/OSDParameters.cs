@@ -266,7 +266,7 @@ namespace PCCMON
             get
             {
                 String strReturn = Encoding.UTF8.GetString(bBuffer, 5, 10);
-                if (String.IsNullOrEmpty(strReturn) || strReturn.StartsWith("\0"))
+                if (String.IsNullOrEmpty(strReturn) || strReturn.StartsWith("\0", StringComparison.Ordinal))
                 {
                     strReturn = "";
                 }

@@ -195,7 +195,6 @@ namespace PCCMON
                         xPort.ReadBufferSize = 16384;
                         xPort.ReadTimeout = 5000;
                         xPort.WriteTimeout = -1;
-                        xPort.ReceivedBytesThreshold = 1;
                         xPort.Handshake = Handshake.None;
                         xPort.StopBits = StopBits.One;
                         xPort.DataBits = 8;

@@ -1,0 +1,43 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PCCMON.Tests
+{
+    public class ConnectTests
+    {
+        [Fact]
+        public void StartListsThePortsAndOpensTheTabSets()
+        {
+            using (CopterLink oLink = new CopterLink())
+            using (Manager oManager = new Manager())
+            {
+                ToolStripComboBox oPorts = oManager.Get<ToolStripComboBox>("toolStripComPorts");
+                Assert.Contains(oLink.Port, oPorts.Items.Cast<object>().Select(o => o.ToString()));
+                Assert.Equal("(Logdatei)", oPorts.Items[oPorts.Items.Count - 1]);
+
+                TabControl oScope = oManager.Get<TabControl>("ScopeTabs");
+                Assert.Equal(new[] { "tabPlotter", "tabDashboard", "tabNavi", "tabUpdate" }, oScope.TabPages.Cast<TabPage>().Select(p => p.Name));
+                Assert.Empty(oManager.Messages);
+            }
+        }
+
+        [Fact]
+        public void ConnectFetchesVersionAndSettings()
+        {
+            using (CopterLink oLink = new CopterLink())
+            using (Manager oManager = new Manager())
+            {
+                Assert.True(oManager.Connect(oLink));
+                Assert.IsType<CopterParameters>(oManager.Parameters);
+                Assert.Equal(61, oManager.Parameters.SettingsVersion);
+                Assert.Equal("QUAD+", oManager.Parameters.Mixername.TrimEnd('\0'));
+                Assert.True(oManager.Get<ToolStripButton>("toolStripTransmit").Enabled);
+
+                oManager.Click("toolStripConnect");
+                Assert.False(oManager.Get<ToolStripButton>("toolStripConnect").Checked);
+                Assert.False(oManager.Get<ToolStripButton>("toolStripTransmit").Enabled);
+            }
+        }
+    }
+}

@@ -1,0 +1,196 @@
+// Test helpers: the copter stand-in on a virtual serial port, and the manager's main window
+// driven as its user drives it (message boxes and file dialogs answered from the test).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PCCMON.Tests
+{
+    static class Repo
+    {
+        public static readonly string Output = System.IO.Path.GetDirectoryName(typeof(Repo).Assembly.Location);
+
+        public static string Path(string strRelative)
+        {
+            string strDir = Output;
+            while (!File.Exists(System.IO.Path.Combine(strDir, "stubs", "copter.py")))
+                strDir = System.IO.Path.GetDirectoryName(strDir.TrimEnd('/'));
+            return System.IO.Path.Combine(strDir, strRelative);
+        }
+
+        public static string Temp(string strName)
+        {
+            string strDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pccmon-tests");
+            Directory.CreateDirectory(strDir);
+            return System.IO.Path.Combine(strDir, strName);
+        }
+    }
+
+    /// <summary>
+    /// socat's pty pair, one end linked as /dev/ttyUSB&lt;n&gt;, the other held by stubs/copter.py.
+    /// </summary>
+    sealed class CopterLink : IDisposable
+    {
+        static int iNext;
+        public readonly string Port;
+        readonly Process oSocat;
+        readonly Process oCopter;
+
+        public CopterLink(int iVersion = 61)
+        {
+            Port = "/dev/ttyUSB" + (40 + Interlocked.Increment(ref iNext) % 50);
+            string strLink = Repo.Temp("copter-" + Guid.NewGuid().ToString("N"));
+            oSocat = Process.Start("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + strLink);
+            for (int i = 0; i < 50 && !(File.Exists(Port) && File.Exists(strLink)); i++)
+                Thread.Sleep(100);
+            oCopter = Process.Start("python3", "\"" + Repo.Path("stubs/copter.py") + "\" " + strLink + " " + iVersion);
+            Thread.Sleep(300);
+        }
+
+        public void Dispose()
+        {
+            foreach (Process oProcess in new[] { oCopter, oSocat })
+            {
+                try { oProcess.Kill(); oProcess.WaitForExit(2000); } catch (Exception) { }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The main window, shown; Messages collects the texts of the message boxes it showed.
+    /// </summary>
+    sealed class Manager : IDisposable
+    {
+        public readonly Form1 Form;
+        public readonly List<string> Messages = new List<string>();
+        public readonly Queue<string> Files = new Queue<string>();
+        readonly System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer();
+
+        public Manager()
+        {
+            Environment.CurrentDirectory = Repo.Output;
+            oAnswer.Interval = 50;
+            oAnswer.Tick += delegate { AnswerDialogs(); };
+            oAnswer.Start();
+            Form = new Form1();
+            Form.Show();
+            Pump(300);
+        }
+
+        public T Get<T>(string strField)
+        {
+            return (T)typeof(Form1).GetField(strField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        }
+
+        public object Call(string strMethod, params object[] aoArgs)
+        {
+            return typeof(Form1).GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, aoArgs);
+        }
+
+        public void Click(string strField)
+        {
+            object oControl = typeof(Form1).GetField(strField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+            if (oControl is ToolStripItem)
+                ((ToolStripItem)oControl).PerformClick();
+            else
+                ((Button)oControl).PerformClick();
+            Pump(100);
+        }
+
+        public void Pump(int iMilliseconds)
+        {
+            Stopwatch oWatch = Stopwatch.StartNew();
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            } while (oWatch.ElapsedMilliseconds < iMilliseconds);
+        }
+
+        public bool WaitFor(Func<bool> fnDone, int iMilliseconds = 8000)
+        {
+            Stopwatch oWatch = Stopwatch.StartNew();
+            while (!fnDone())
+            {
+                if (oWatch.ElapsedMilliseconds > iMilliseconds)
+                    return false;
+                Pump(20);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Selects the port and clicks the connect button; true when the settings have arrived.
+        /// </summary>
+        public bool Connect(CopterLink oLink)
+        {
+            Get<ToolStripComboBox>("toolStripComPorts").SelectedItem = oLink.Port;
+            Click("toolStripConnect");
+            return Get<ToolStripButton>("toolStripConnect").Checked;
+        }
+
+        public ICopterParameters Parameters
+        {
+            get { return Get<ICopterParameters>("g_oParameters"); }
+        }
+
+        void AnswerDialogs()
+        {
+            foreach (Form oForm in new List<Form>(Application.OpenForms.Cast()))
+            {
+                string strType = oForm.GetType().Name;
+                if (strType == "MessageBoxForm")
+                {
+                    Messages.Add((string)Field(oForm, "msgbox_text"));
+                    ((Button[])Field(oForm, "buttons"))[0].PerformClick();
+                }
+                else if (strType == "DialogForm" && Files.Count > 0)
+                {
+                    object oDialog = Field(oForm, "owner");
+                    ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
+                    ((Button)Field(oDialog, "openSaveButton")).PerformClick();
+                }
+                else if (oForm is ProgressDialog && ((ProgressDialog)oForm).buttonCancel.Text == "Schließen")
+                {
+                    Messages.Add(((ProgressDialog)oForm).labelProgress.Text);
+                    ((ProgressDialog)oForm).buttonCancel.PerformClick();
+                }
+            }
+        }
+
+        static object Field(object oObject, string strName)
+        {
+            for (Type oType = oObject.GetType(); oType != null; oType = oType.BaseType)
+            {
+                FieldInfo oField = oType.GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (oField != null)
+                    return oField.GetValue(oObject);
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            oAnswer.Dispose();
+            Pump(100);
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection oForms)
+        {
+            foreach (Form oForm in oForms)
+                yield return oForm;
+        }
+    }
+}
