@@ -31,6 +31,7 @@ namespace pccck {
 			// 
 			// picbox
 			// 
+			this.picbox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.picbox.Location = new System.Drawing.Point(0, 0);
 			this.picbox.Name = "picbox";
 			this.picbox.Size = new System.Drawing.Size(100, 50);

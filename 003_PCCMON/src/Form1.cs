@@ -734,6 +734,7 @@ namespace PCCMON
 			// 
 			// labelDegrees
 			// 
+			this.labelDegrees.AutoSize = true;
 			this.labelDegrees.Name = "labelDegrees";
 			this.labelDegrees.Text = "0°";
 			// 
@@ -1010,6 +1011,7 @@ namespace PCCMON
 			// 
 			// label1
 			// 
+			this.label1.AutoSize = true;
 			this.label1.Name = "label1";
 			this.label1.Text = "Gas";
 			// 
@@ -1019,10 +1021,12 @@ namespace PCCMON
 			this.dbGas.Horizontal = false;
 			this.dbGas.MarkRange = true;
 			this.dbGas.Name = "dbGas";
-			this.dbGas.Size = new System.Drawing.Size(24, 64);
+			this.dbGas.Size = new System.Drawing.Size(30, 64);
+			this.dbGas.Ticks = 15;
 			// 
 			// label2
 			// 
+			this.label2.AutoSize = true;
 			this.label2.Name = "label2";
 			this.label2.Text = "Gier";
 			// 
@@ -1034,6 +1038,7 @@ namespace PCCMON
 			// 
 			// label3
 			// 
+			this.label3.AutoSize = true;
 			this.label3.Name = "label3";
 			this.label3.Text = "Roll";
 			this.label3.Click += new System.EventHandler(this.label3_Click);
@@ -1046,6 +1051,7 @@ namespace PCCMON
 			// 
 			// label4
 			// 
+			this.label4.AutoSize = true;
 			this.label4.Name = "label4";
 			this.label4.Text = "Nick";
 			// 
@@ -1055,10 +1061,12 @@ namespace PCCMON
 			this.dbNick.Horizontal = false;
 			this.dbNick.MarkRange = true;
 			this.dbNick.Name = "dbNick";
-			this.dbNick.Size = new System.Drawing.Size(24, 64);
+			this.dbNick.Size = new System.Drawing.Size(30, 64);
+			this.dbNick.Ticks = 15;
 			// 
 			// label9
 			// 
+			this.label9.AutoSize = true;
 			this.label9.Name = "label9";
 			this.label9.Text = "EXT 1-8";
 			// 
@@ -1077,6 +1085,8 @@ namespace PCCMON
 			this.tableLayoutPanel13.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel13.Name = "tableLayoutPanel13";
 			this.tableLayoutPanel13.RowCount = 8;
+			for (int iRow = 0; iRow < 8; iRow++)
+				this.tableLayoutPanel13.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 12.5F));
 			// 
 			// dbExt1 .. dbExt8
 			// 
@@ -1099,6 +1109,7 @@ namespace PCCMON
 			// 
 			// label10
 			// 
+			this.label10.AutoSize = true;
 			this.label10.Name = "label10";
 			this.label10.Text = "Akku";
 			// 
@@ -1113,11 +1124,13 @@ namespace PCCMON
 			// 
 			// dbVolt
 			// 
+			this.dbVolt.AutoSize = true;
 			this.dbVolt.Name = "dbVolt";
 			this.dbVolt.Text = "-";
 			// 
 			// dbTemperatureLabel
 			// 
+			this.dbTemperatureLabel.AutoSize = true;
 			this.dbTemperatureLabel.Name = "dbTemperatureLabel";
 			this.dbTemperatureLabel.Text = "-";
 			// 
@@ -1149,6 +1162,7 @@ namespace PCCMON
 			// 
 			// label17
 			// 
+			this.label17.AutoSize = true;
 			this.label17.Name = "label17";
 			this.label17.Text = "Nick-Winkel";
 			// 
@@ -1163,11 +1177,13 @@ namespace PCCMON
 			// 
 			// dbAngleNickLabel
 			// 
+			this.dbAngleNickLabel.AutoSize = true;
 			this.dbAngleNickLabel.Name = "dbAngleNickLabel";
 			this.dbAngleNickLabel.Text = "-";
 			// 
 			// label18
 			// 
+			this.label18.AutoSize = true;
 			this.label18.Name = "label18";
 			this.label18.Text = "Roll-Winkel";
 			// 
@@ -1182,11 +1198,13 @@ namespace PCCMON
 			// 
 			// dbAngleRollLabel
 			// 
+			this.dbAngleRollLabel.AutoSize = true;
 			this.dbAngleRollLabel.Name = "dbAngleRollLabel";
 			this.dbAngleRollLabel.Text = "-";
 			// 
 			// label13
 			// 
+			this.label13.AutoSize = true;
 			this.label13.Name = "label13";
 			this.label13.Text = "Kompass";
 			// 
@@ -1203,6 +1221,7 @@ namespace PCCMON
 			// 
 			// dbAngleHeadingLabel
 			// 
+			this.dbAngleHeadingLabel.AutoSize = true;
 			this.dbAngleHeadingLabel.Name = "dbAngleHeadingLabel";
 			this.dbAngleHeadingLabel.Text = "-";
 			// 
@@ -1299,44 +1318,64 @@ namespace PCCMON
 			// label19 .. nbState: a caption on the left, the value on the right, one row each
 			// 
 			this.label19.Location = new System.Drawing.Point(3, 6);
+			this.label19.AutoSize = true;
 			this.label19.Text = "Länge:";
 			this.nbLon.Location = new System.Drawing.Point(95, 6);
+			this.nbLon.AutoSize = true;
 			this.nbLon.Name = "nbLon";
 			this.label20.Location = new System.Drawing.Point(3, 28);
+			this.label20.AutoSize = true;
 			this.label20.Text = "Breite:";
 			this.nbLat.Location = new System.Drawing.Point(95, 28);
+			this.nbLat.AutoSize = true;
 			this.nbLat.Name = "nbLat";
 			this.label21.Location = new System.Drawing.Point(3, 50);
+			this.label21.AutoSize = true;
 			this.label21.Text = "Höhe (m):";
 			this.nbHeight.Location = new System.Drawing.Point(95, 50);
+			this.nbHeight.AutoSize = true;
 			this.nbHeight.Name = "nbHeight";
 			this.label33.Location = new System.Drawing.Point(3, 72);
+			this.label33.AutoSize = true;
 			this.label33.Text = "km/h:";
 			this.nbSpeed.Location = new System.Drawing.Point(95, 72);
+			this.nbSpeed.AutoSize = true;
 			this.nbSpeed.Name = "nbSpeed";
 			this.label22.Location = new System.Drawing.Point(3, 94);
+			this.label22.AutoSize = true;
 			this.label22.Text = "Zeit:";
 			this.nbTime.Location = new System.Drawing.Point(95, 94);
+			this.nbTime.AutoSize = true;
 			this.nbTime.Name = "nbTime";
 			this.label23.Location = new System.Drawing.Point(3, 116);
+			this.label23.AutoSize = true;
 			this.label23.Text = "Satelliten:";
 			this.nbNumSat.Location = new System.Drawing.Point(95, 116);
+			this.nbNumSat.AutoSize = true;
 			this.nbNumSat.Name = "nbNumSat";
 			this.label37.Location = new System.Drawing.Point(3, 138);
+			this.label37.AutoSize = true;
 			this.label37.Text = "Kurs:";
 			this.nbCourse.Location = new System.Drawing.Point(95, 138);
+			this.nbCourse.AutoSize = true;
 			this.nbCourse.Name = "nbCourse";
 			this.label5.Location = new System.Drawing.Point(3, 160);
+			this.label5.AutoSize = true;
 			this.label5.Text = "Distanz WP:";
 			this.nbDistWP.Location = new System.Drawing.Point(95, 160);
+			this.nbDistWP.AutoSize = true;
 			this.nbDistWP.Name = "nbDistWP";
 			this.label6.Location = new System.Drawing.Point(3, 182);
+			this.label6.AutoSize = true;
 			this.label6.Text = "Richtung WP:";
 			this.nbHeadWP.Location = new System.Drawing.Point(95, 182);
+			this.nbHeadWP.AutoSize = true;
 			this.nbHeadWP.Name = "nbHeadWP";
 			this.label7.Location = new System.Drawing.Point(3, 204);
+			this.label7.AutoSize = true;
 			this.label7.Text = "Status:";
 			this.nbState.Location = new System.Drawing.Point(95, 204);
+			this.nbState.AutoSize = true;
 			this.nbState.Name = "nbState";
 			// 
 			// tabUpdate
@@ -1443,16 +1482,27 @@ namespace PCCMON
 			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.RowCount = 12;
+			this.label29.AutoSize = true;
 			this.label29.Text = "Gas";
+			this.label30.AutoSize = true;
 			this.label30.Text = "Roll";
+			this.label31.AutoSize = true;
 			this.label31.Text = "Nick";
+			this.label32.AutoSize = true;
 			this.label32.Text = "Gier";
+			this.label34.AutoSize = true;
 			this.label34.Text = "EXT1";
+			this.label36.AutoSize = true;
 			this.label36.Text = "EXT2";
+			this.label38.AutoSize = true;
 			this.label38.Text = "EXT3";
+			this.label40.AutoSize = true;
 			this.label40.Text = "EXT4";
+			this.label42.AutoSize = true;
 			this.label42.Text = "Roll D";
+			this.label44.AutoSize = true;
 			this.label44.Text = "Nick D";
+			this.label46.AutoSize = true;
 			this.label46.Text = "Gier D";
 			foreach (System.Windows.Forms.TrackBar tbSer in new System.Windows.Forms.TrackBar[] {
 			this.tbSerGas, this.tbSerRoll, this.tbSerPitch, this.tbSerYaw, this.tbSerExt1, this.tbSerExt2,

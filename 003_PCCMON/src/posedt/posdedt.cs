@@ -92,7 +92,10 @@ namespace posedt
         /// </summary>
         public void LoadImage(String strPath)
         {
-            oBackground = Image.FromFile(strPath);
+            // Copied into a 32 bit bitmap: libgdiplus leaves a 24 bit image undrawn in a
+            // double-buffered control that is not larger than the image.
+            using (Image oImage = Image.FromFile(strPath))
+                oBackground = new Bitmap(oImage);
             PCCMON.Properties.Settings.Default.OSDImage = strPath;
             Invalidate();
         }
