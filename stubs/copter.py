@@ -220,8 +220,8 @@ class Copter:
             reply = b''
             if c == 0x41:
                 reply = bytes([{0x80: 2, 0x81: 1, 0x82: 16, 0x84: 50}.get(args[0], 0)])
-            elif c == 0x56:
-                reply = b'\x00'
+            elif c == 0x56:                                 # read signature byte n: 30 00 n 00
+                reply = b'\x1e\x95\x0f'[args[2] % 3:args[2] % 3 + 1] if args[0] == 0x30 else b'\x00'
             elif c == 0x74:
                 length = struct.unpack('>H', args[:2])[0]
                 reply = bytes(self.flash[address:address + length]) if args[2:3] == b'F' else b'\xff' * length

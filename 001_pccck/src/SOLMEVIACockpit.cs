@@ -25,10 +25,10 @@ namespace pccck {
 		public bool LoadImage(string strImagePath){
 
 			try {
-				m_oImage = Image.FromFile(strImagePath);
+				Image oImage = Image.FromFile(strImagePath);
 				// Only the property with id 37510 is read. If the file lacks it, the image is
 				// still shown, but the corner coordinates keep their previous values.
-				foreach (var pItem in m_oImage.PropertyItems) {
+				foreach (var pItem in oImage.PropertyItems) {
 					if (pItem.Id == 37510) {
 												// If a field or a ':' part is missing,
 												// IndexOutOfRange is thrown, and the catch turns it
@@ -73,6 +73,7 @@ namespace pccck {
 												ptTarget = ptCopter;
 											}
 					}
+				m_oImage = oImage;
 				picbox.Image = m_oImage;
 			}
 			catch (Exception) {

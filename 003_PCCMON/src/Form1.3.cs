@@ -707,11 +707,13 @@ namespace PCCMON
                 DialogResult res = ofd.ShowDialog();
                 if (res == DialogResult.OK)
                 {
-                    cockpit.LoadImage(ofd.FileName);
-                    // The path is kept only after a successful dialog, so the map reloads on the
+                    // The path is kept only for a map that loaded, so the map reloads on the
                     // next start.
-                    Properties.Settings.Default.LastNaviMap = ofd.FileName;
-                    Properties.Settings.Default.Save();
+                    if (cockpit.LoadImage(ofd.FileName))
+                    {
+                        Properties.Settings.Default.LastNaviMap = ofd.FileName;
+                        Properties.Settings.Default.Save();
+                    }
                 }
             }
             catch (Exception ex)

@@ -29,6 +29,7 @@ namespace PCCMON.Tests
         {
             string strDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pccmon-tests");
             Directory.CreateDirectory(strDir);
+            File.Delete(System.IO.Path.Combine(strDir, strName));
             return System.IO.Path.Combine(strDir, strName);
         }
     }
@@ -56,10 +57,10 @@ namespace PCCMON.Tests
 
         public void Dispose()
         {
+            // Ended with SIGTERM, so that socat removes its links.
             foreach (Process oProcess in new[] { oCopter, oSocat })
-            {
-                try { oProcess.Kill(); oProcess.WaitForExit(2000); } catch (Exception) { }
-            }
+                Process.Start("kill", oProcess.Id.ToString()).WaitForExit();
+            oSocat.WaitForExit(2000);
         }
     }
 
@@ -100,7 +101,23 @@ namespace PCCMON.Tests
             if (oControl is ToolStripItem)
                 ((ToolStripItem)oControl).PerformClick();
             else
+            {
+                Show((Control)oControl);
                 ((Button)oControl).PerformClick();
+            }
+            Pump(100);
+        }
+
+        /// <summary>
+        /// Selects the tabs that hold the control, as the user does before using it.
+        /// </summary>
+        public void Show(Control oControl)
+        {
+            for (Control oParent = oControl; oParent != null; oParent = oParent.Parent)
+            {
+                if (oParent is TabPage && oParent.Parent is TabControl)
+                    ((TabControl)oParent.Parent).SelectedTab = (TabPage)oParent;
+            }
             Pump(100);
         }
 
@@ -149,20 +166,30 @@ namespace PCCMON.Tests
                 if (strType == "MessageBoxForm")
                 {
                     Messages.Add((string)Field(oForm, "msgbox_text"));
-                    ((Button[])Field(oForm, "buttons"))[0].PerformClick();
+                    Later(((Button[])Field(oForm, "buttons"))[0]);
                 }
                 else if (strType == "DialogForm" && Files.Count > 0)
                 {
                     object oDialog = Field(oForm, "owner");
                     ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
-                    ((Button)Field(oDialog, "openSaveButton")).PerformClick();
+                    Later((Button)Field(oDialog, "openSaveButton"));
                 }
                 else if (oForm is ProgressDialog && ((ProgressDialog)oForm).buttonCancel.Text == "Schließen")
                 {
                     Messages.Add(((ProgressDialog)oForm).labelProgress.Text);
-                    ((ProgressDialog)oForm).buttonCancel.PerformClick();
+                    Later(((ProgressDialog)oForm).buttonCancel);
                 }
             }
+        }
+
+        /// <summary>
+        /// Clicks after the timer's tick has returned, so that a dialog the click opens is
+        /// answered too.
+        /// </summary>
+        void Later(Button oButton)
+        {
+            oAnswer.Stop();
+            oButton.BeginInvoke(new MethodInvoker(delegate { oAnswer.Start(); oButton.PerformClick(); }));
         }
 
         static object Field(object oObject, string strName)
