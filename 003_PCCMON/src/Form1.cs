@@ -770,6 +770,7 @@ namespace PCCMON
 			// splitContainer1
 			// 
 			this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
 			this.splitContainer1.Name = "splitContainer1";
 			this.splitContainer1.Panel1.Controls.Add(this.splitContainer2);
 			this.splitContainer1.Panel2.Controls.Add(this.osd);

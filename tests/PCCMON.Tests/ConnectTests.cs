@@ -39,5 +39,31 @@ namespace PCCMON.Tests
                 Assert.False(oManager.Get<ToolStripButton>("toolStripTransmit").Enabled);
             }
         }
+
+        [Fact]
+        public void FirmwareThatNoHandlerTakesIsRefused()
+        {
+            using (CopterLink oLink = new CopterLink(60))
+            using (Manager oManager = new Manager())
+            {
+                Assert.False(oManager.Connect(oLink));
+                Assert.Contains("nicht mit der am Copter installierten Firmware kompatibel", Assert.Single(oManager.Messages));
+                Assert.Null(oManager.Parameters);
+            }
+        }
+
+        [Fact]
+        public void OsdBoardShowsItsTabsWithTheOsdParameters()
+        {
+            using (CopterLink oLink = new CopterLink(1))
+            using (Manager oManager = new Manager())
+            {
+                Assert.True(oManager.Connect(oLink));
+                Assert.IsType<OSDParameters>(oManager.Parameters);
+                Assert.Equal(new[] { "tabExtras", "tabPanels", "tabInfo" }, oManager.Get<TabControl>("ControlTabs").TabPages.Cast<TabPage>().Select(p => p.Name));
+                Assert.Same(oManager.Parameters, oManager.Get<PropertyGrid>("propertyGridExtras").SelectedObject);
+                Assert.Equal(0x12F, oManager.Parameters.SettingsSize);
+            }
+        }
     }
 }

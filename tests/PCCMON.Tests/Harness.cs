@@ -47,7 +47,7 @@ namespace PCCMON.Tests
         public CopterLink(int iVersion = 61)
         {
             Port = "/dev/ttyUSB" + (40 + Interlocked.Increment(ref iNext) % 50);
-            string strLink = Repo.Temp("copter-" + Guid.NewGuid().ToString("N"));
+            string strLink = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pccmon-copter-" + Guid.NewGuid().ToString("N"));
             oSocat = Process.Start("socat", "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + strLink);
             for (int i = 0; i < 50 && !(File.Exists(Port) && File.Exists(strLink)); i++)
                 Thread.Sleep(100);
@@ -127,7 +127,7 @@ namespace PCCMON.Tests
             do
             {
                 Application.DoEvents();
-                Thread.Sleep(10);
+                Thread.Sleep(1);
             } while (oWatch.ElapsedMilliseconds < iMilliseconds);
         }
 
@@ -163,12 +163,14 @@ namespace PCCMON.Tests
             foreach (Form oForm in new List<Form>(Application.OpenForms.Cast()))
             {
                 string strType = oForm.GetType().Name;
+                if (!oForm.Visible)
+                    continue;
                 if (strType == "MessageBoxForm")
                 {
                     Messages.Add((string)Field(oForm, "msgbox_text"));
                     Later(((Button[])Field(oForm, "buttons"))[0]);
                 }
-                else if (strType == "DialogForm" && Files.Count > 0)
+                else if (strType == "DialogForm" && Files.Count > 0 && ((Button)Field(Field(oForm, "owner"), "openSaveButton")).CanSelect)
                 {
                     object oDialog = Field(oForm, "owner");
                     ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
