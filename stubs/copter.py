@@ -122,7 +122,7 @@ class Copter:
         struct.pack_into('<i', t, 4, int(round(self.lat * 1e7)))
         struct.pack_into('<h', t, 8, int(self.speed * 3.6 / 1.852 * 100))
         struct.pack_into('<h', t, 10, int(self.height * 6.25))
-        struct.pack_into('<h', t, 12, int(self.heading * 100))
+        struct.pack_into('<h', t, 12, int(((self.heading + 180) % 360 - 180) * 100))
         t[15] = 9
         tm = time.gmtime()
         struct.pack_into('<I', t, 16, ((tm.tm_hour * 100 + tm.tm_min) * 100 + tm.tm_sec) * 100)
