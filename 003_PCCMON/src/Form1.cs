@@ -927,7 +927,7 @@ namespace PCCMON
 			// 
 			// plotterItems
 			// 
-			this.plotterItems.BackColor = System.Drawing.Color.Black;
+			this.plotterItems.BackColor = System.Drawing.Color.DimGray;
 			this.plotterItems.CheckBoxes = true;
 			this.plotterItems.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.plotterItems.ForeColor = System.Drawing.Color.PaleGoldenrod;
