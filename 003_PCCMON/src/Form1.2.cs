@@ -1234,6 +1234,9 @@ namespace PCCMON
 
                 if (g_oParameters == null)
                 {
+                    // CreateHandlers left the telemetry handler null as well; the next
+                    // SetupProperties needs one.
+                    g_oTelemetryHandler = new TelemetryHandlerDefault();
                     oSerialPort.Close();
                     oProgressDlg.Done();
 

@@ -49,6 +49,12 @@ namespace PCCMON.Tests
                 Assert.False(oManager.Connect(oLink));
                 Assert.Contains("nicht mit der am Copter installierten Firmware kompatibel", Assert.Single(oManager.Messages));
                 Assert.Null(oManager.Parameters);
+
+                using (CopterLink oGood = new CopterLink())
+                {
+                    oManager.Get<ToolStripComboBox>("toolStripComPorts").Items.Add(oGood.Port);
+                    Assert.True(oManager.Connect(oGood));
+                }
             }
         }
 
