@@ -170,7 +170,8 @@ namespace PCCMON.Tests
                     Messages.Add((string)Field(oForm, "msgbox_text"));
                     Later(((Button[])Field(oForm, "buttons"))[0]);
                 }
-                else if (strType == "DialogForm" && Files.Count > 0 && ((Button)Field(Field(oForm, "owner"), "openSaveButton")).CanSelect)
+                else if (strType == "DialogForm" && Files.Count > 0 && ((Button)Field(Field(oForm, "owner"), "openSaveButton")).CanSelect
+                    && ThumbnailsStopped(Field(Field(oForm, "owner"), "mwfFileView")))
                 {
                     object oDialog = Field(oForm, "owner");
                     ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
@@ -192,6 +193,29 @@ namespace PCCMON.Tests
         {
             oAnswer.Stop();
             oButton.BeginInvoke(new MethodInvoker(delegate { oAnswer.Start(); oButton.PerformClick(); }));
+        }
+
+        /// <summary>
+        /// Mono's file dialog hangs when it closes while its thread makes thumbnails of the
+        /// images it lists (that thread waits in Invoke holding the lock that closing takes).
+        /// Once the folder is read, the thread is told to stop; true when it holds the lock no more.
+        /// </summary>
+        static bool ThumbnailsStopped(object oFileView)
+        {
+            Thread oReader = (Thread)Field(Field(oFileView, "vfs"), "worker");
+            object oCreator = Field(oFileView, "thumbCreator");
+            if (oReader == null || oReader.IsAlive || oCreator == null)
+                return false;
+            if (!(bool)Field(oCreator, "stopped"))
+            {
+                oCreator.GetType().GetField("stopped", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(oCreator, true);
+                return false;
+            }
+            object oLock = Field(oCreator, "lockobject");
+            if (!Monitor.TryEnter(oLock))
+                return false;
+            Monitor.Exit(oLock);
+            return true;
         }
 
         static object Field(object oObject, string strName)
