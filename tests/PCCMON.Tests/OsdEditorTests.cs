@@ -115,12 +115,12 @@ namespace PCCMON.Tests
         {
             string strImage = Repo.Temp("osd-background.jpg");
             File.Copy(Path.Combine(Repo.Output, "SOLMEVIA_Manager_World.jpg"), strImage);
+            PCCMON.Properties.Settings.Default.OSDImage = "";
             using (CopterLink oLink = new CopterLink(1))
             using (Manager oManager = ConnectOsd(oLink))
             {
-                // what buttonLoadImage_Click does with the file its dialog gives
-                oManager.Get<posdedt>("osd").LoadImage(strImage);
-                PCCMON.Properties.Settings.Default.Save();
+                oManager.Files.Enqueue(strImage);
+                oManager.Click("buttonLoadImage");
             }
             PCCMON.Properties.Settings.Default.Reload();
             Assert.Equal(strImage, PCCMON.Properties.Settings.Default.OSDImage);
