@@ -170,12 +170,15 @@ namespace PCCMON.Tests
                     Messages.Add((string)Field(oForm, "msgbox_text"));
                     Later(((Button[])Field(oForm, "buttons"))[0]);
                 }
-                else if (strType == "DialogForm" && Files.Count > 0 && ((Button)Field(Field(oForm, "owner"), "openSaveButton")).CanSelect
-                    && ThumbnailsStopped(Field(Field(oForm, "owner"), "mwfFileView")))
+                else if (strType == "DialogForm" && Files.Count > 0)
                 {
                     object oDialog = Field(oForm, "owner");
-                    ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
-                    Later((Button)Field(oDialog, "openSaveButton"));
+                    Button oOpen = (Button)Field(oDialog, "openSaveButton");
+                    if (oOpen.CanSelect && ThumbnailsStopped(Field(oDialog, "mwfFileView")))
+                    {
+                        ((ComboBox)Field(oDialog, "fileNameComboBox")).Text = Files.Dequeue();
+                        Later(oOpen);
+                    }
                 }
                 else if (oForm is ProgressDialog && ((ProgressDialog)oForm).buttonCancel.Text == "Schließen")
                 {
