@@ -583,7 +583,8 @@ namespace PCCMON
 
         [Category("Ausgänge")]
         [Tab("Extras")]
-        [DisplayName("Ausgänge")]
+        // The trailing space: Mono's PropertyGrid drops a category that holds a property of its own name.
+        [DisplayName("Ausgänge ")]
         [Description("Einstellungen für die schaltbaren Ausgänge")]
         [TypeConverter(typeof(CopterPortListConverter))]
         public CopterPort[] Ports

@@ -276,7 +276,8 @@ namespace PCCMON
         [Tab("Motore"), Category("Motore"), DisplayName("Ansprechfaktor"), Description("Maximale Anzahl von Schritten für einen Motor pro Millisekunde")]
         public int MotorSteps { get { return (sbyte)bBuffer[255]; } set { bBuffer[255] = (byte)((Limiter.Limit(value, 30, 120) / 5) * 5); } }
 
-        [Tab("Extras"), Category("Ausgänge"), DisplayName("Ausgänge"), Description("Einstellungen für die schaltbaren Ausgänge")]
+        // The trailing space: Mono's PropertyGrid drops a category that holds a property of its own name.
+        [Tab("Extras"), Category("Ausgänge"), DisplayName("Ausgänge "), Description("Einstellungen für die schaltbaren Ausgänge")]
         [TypeConverter(typeof(CopterPortListConverter))]
         public CopterPort[] Ports { get { return oCopterPorts; } set { oCopterPorts = value; } }
 

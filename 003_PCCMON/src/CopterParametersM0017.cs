@@ -440,7 +440,8 @@ namespace PCCMON
             set { bBuffer[271] = (byte)((Limiter.Limit(value, 30, 120) / 5) * 5); }
         }
 
-        [Tab("Extras"), Category("Ausgänge"), TypeConverter(typeof(CopterPortListConverter2)), DisplayName("Ausgänge"), Description("Einstellungen für die schaltbaren Ausgänge")]
+        // The trailing space: Mono's PropertyGrid drops a category that holds a property of its own name.
+        [Tab("Extras"), Category("Ausgänge"), TypeConverter(typeof(CopterPortListConverter2)), DisplayName("Ausgänge "), Description("Einstellungen für die schaltbaren Ausgänge")]
         public CopterPort2[] Ports {
             get { return oCopterPorts; }
             set { oCopterPorts = value; }

@@ -158,6 +158,9 @@ namespace PCCMON
 
             // The tabs are cleared first because ShowHideTab only adds pages. Without the clear,
             // calling this again would add the same pages twice.
+            // Mono crashes when a removed page holds the form's active control, so that moves to the tab control first.
+            if (this.ControlTabs.Contains(this.ActiveControl))
+                this.ActiveControl = this.ControlTabs;
             this.ControlTabs.TabPages.Clear();
 
             ShowHideTab(this.tabExtras, (tabFlags & SettingsTabFlags.Extras) != 0);

@@ -34,9 +34,14 @@ namespace PCCMON.Tests
                 Assert.Equal("QUAD+", oManager.Parameters.Mixername.TrimEnd('\0'));
                 Assert.True(oManager.Get<ToolStripButton>("toolStripTransmit").Enabled);
 
+                // the value box of the Extras grid, focused as a click on a value focuses it
+                PropertyGrid oGrid = oManager.Get<PropertyGrid>("propertyGridExtras");
+                oManager.Focus(oGrid.Controls[0].Controls[0].Controls[0].Controls[0]);
                 oManager.Click("toolStripConnect");
                 Assert.False(oManager.Get<ToolStripButton>("toolStripConnect").Checked);
                 Assert.False(oManager.Get<ToolStripButton>("toolStripTransmit").Enabled);
+
+                Assert.True(oManager.Connect(oLink));
             }
         }
 

@@ -121,6 +121,18 @@ namespace PCCMON.Tests
             Pump(100);
         }
 
+        /// <summary>
+        /// Gives the control the focus, as the user's click into it does.
+        /// </summary>
+        public void Focus(Control oControl)
+        {
+            Show(oControl);
+            Form.Activate();
+            Pump(100);
+            oControl.Focus();
+            Pump(100);
+        }
+
         public void Pump(int iMilliseconds)
         {
             Stopwatch oWatch = Stopwatch.StartNew();

@@ -28,6 +28,13 @@ namespace PCCMON.Tests
                 Assert.Equal(new[] { "Mixername", "Mixers" }, Shown(oManager, "propertyGridMixer").OrderBy(s => s));
                 Assert.Contains("SettingsVersion", Shown(oManager, "propertyGridInfo"));
                 Assert.DoesNotContain("PNick", Shown(oManager, "propertyGridInfo"));
+
+                // the Extras grid itself lists the nine ports under Ausgänge
+                PropertyGrid oExtras = oManager.Get<PropertyGrid>("propertyGridExtras");
+                GridItem oRoot = oExtras.SelectedGridItem;
+                while (oRoot.Parent != null)
+                    oRoot = oRoot.Parent;
+                Assert.Equal(9, oRoot.GridItems["Ausgänge"].GridItems.Cast<GridItem>().Single().GridItems.Count);
             }
         }
 
