@@ -129,8 +129,8 @@ namespace PCCMON
         }
 
         /// <summary>
-        /// Reads the three parts in the same order Save writes them. A wrong tag leaves both
-        /// buffers untouched.
+        /// Reads the three parts in the same order Save writes them. A wrong tag or settings
+        /// version leaves both buffers untouched.
         /// </summary>
         public void Load()
         {
@@ -157,18 +157,19 @@ namespace PCCMON
                             return;
                         }
 
-                        // The version buffer is overwritten before its settings version is
-                        // checked. On a mismatch the method returns with the file's version bytes
-                        // in place and the old settings bytes unchanged.
-                        oStream.Read(bVersionBuffer, 0, bVersionBuffer.Length);
+                        // The file's version bytes are checked before they replace the version
+                        // buffer, so a refused file leaves version and settings as they were.
+                        byte[] bVersion = new byte[bVersionBuffer.Length];
+                        oStream.Read(bVersion, 0, bVersion.Length);
                         // Only settings version 61 is accepted, the same value HandlerFactory
                         // pairs with this class.
-                        if (SettingsVersion != 61)
+                        if (bVersion[2] != 61)
                         {
                             MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
                             return;
                         }
 
+                        bVersionBuffer = bVersion;
                         oStream.Read(bBuffer, 0, bBuffer.Length);
                     }
                 }
@@ -698,9 +699,10 @@ namespace PCCMON
             }
             set
             {
-                // At most 8 bytes are copied. A name shorter than the old one leaves the old
-                // name's trailing bytes in place.
+                // The field is cleared first, so a shorter name leaves none of the old name's
+                // bytes behind. At most 8 bytes are copied.
                 byte[] bName = Encoding.UTF8.GetBytes(value);
+                Array.Clear(bBuffer, CurrentMixer(), 8);
                 Array.Copy(bName, 0, bBuffer, CurrentMixer(), Math.Min(bName.Length, 8));
                 // The last byte is always forced to zero, so at most 7 bytes of a name survive.
                 bBuffer[CurrentMixer() + 7] = 0;

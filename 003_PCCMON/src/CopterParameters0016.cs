@@ -107,8 +107,8 @@ namespace PCCMON
 
         /// <summary>
         /// Reads the signature first, then the version block, and checks the version before it
-        /// touches the settings block. A file with the wrong signature or version leaves bBuffer as
-        /// it was, but by the version check the version block has already been overwritten.
+        /// touches either buffer. A file with the wrong signature or version leaves both as they
+        /// were.
         /// </summary>
         public void Load()
         {
@@ -132,14 +132,17 @@ namespace PCCMON
                         MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                         return;
                     }
-                    oStream.Read(bVersionBuffer, 0, bVersionBuffer.Length);
-                    // SettingsVersion reads byte 2 of the version block just read from the file.
-                    // This check applies to the file, not to the connected copter.
-                    if (SettingsVersion != 62)
+                    Byte[] bVersion = new Byte[bVersionBuffer.Length];
+                    oStream.Read(bVersion, 0, bVersion.Length);
+                    // Byte 2 of the version block just read from the file, checked before it
+                    // replaces the version buffer. This check applies to the file, not to the
+                    // connected copter.
+                    if (bVersion[2] != 62)
                     {
                         MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
                         return;
                     }
+                    bVersionBuffer = bVersion;
                     oStream.Read(bBuffer, 0, bBuffer.Length);
                     oStream.Close();
                     
@@ -330,9 +333,10 @@ namespace PCCMON
             }
             set
             {
-                // At most 8 bytes are copied. A shorter name does not clear the older bytes after
-                // it. Byte 7 is then always set to zero.
+                // The field is cleared first, so a shorter name leaves no older bytes after it.
+                // At most 8 bytes are copied. Byte 7 is then always set to zero.
                 Byte[] nameBytes = Encoding.UTF8.GetBytes(value);
+                Array.Clear(bBuffer, CurrentMixer(), 8);
                 Array.Copy(nameBytes, 0, bBuffer, CurrentMixer(), Math.Min(nameBytes.Length, 8));
                 bBuffer[CurrentMixer() + 7] = 0;
             } 

@@ -97,8 +97,8 @@ namespace PCCMON
         }
 
         /// <summary>
-        /// Reads the file in the order Save writes it and stops early on a wrong header or version;
-        /// the version record may already have been overwritten before the version check fails.
+        /// Reads the file in the order Save writes it and stops early on a wrong header or version,
+        /// with the version record and the settings as they were.
         /// </summary>
         public void Load() {            
             var oOpenDialog = new System.Windows.Forms.OpenFileDialog();
@@ -120,14 +120,16 @@ namespace PCCMON
                         System.Windows.Forms.MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                         return;
                     }
-                    s.Read(this.bVersionBuffer, 0, this.bVersionBuffer.Length);
+                    var bVersion = new byte[this.bVersionBuffer.Length];
+                    s.Read(bVersion, 0, bVersion.Length);
                     // Only files whose version record carries settings version 63 at byte 2 are
-                    // accepted.
-                    if(this.SettingsVersion != 63) {
+                    // accepted; the record replaces the version buffer only then.
+                    if(bVersion[2] != 63) {
                         s.Close();
                         System.Windows.Forms.MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
                         return;
                     }
+                    this.bVersionBuffer = bVersion;
                     // Copies into the existing buffer, so ports and mixer entries see the loaded
                     // values without being rewired.
                     s.Read(this.bBuffer, 0, this.bBuffer.Length);

@@ -562,7 +562,6 @@ namespace PCCMON
             GL.Enable(EnableCap.DepthTest);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             GL.Color4(1f, 1f, 1f, 1f);
-            GL.Enable(EnableCap.Lighting);
             GL.ShadeModel(ShadingModel.Smooth);
         }
 
@@ -891,9 +890,10 @@ namespace PCCMON
                 // a null check.
                 oPanel = osd.GetPanel(strName);
                 
+                // Moved first, so that the PanelMoved of ShowHidePanel stores the panel's own place.
+                osd.MovePanel(strName, ((OSDParameters)g_oParameters).GetPanelX(oPanel.Index), ((OSDParameters)g_oParameters).GetPanelY(oPanel.Index));
                 // The OSD view and the check box both follow the stored show flag for this panel.
                 osd.ShowHidePanel(strName, ((OSDParameters)g_oParameters).GetPanelShow(oPanel.Index));
-                osd.MovePanel(strName, ((OSDParameters)g_oParameters).GetPanelX(oPanel.Index), ((OSDParameters)g_oParameters).GetPanelY(oPanel.Index));
                 panelList.SetItemChecked(idx, ((OSDParameters)g_oParameters).GetPanelShow(oPanel.Index));
                 idx++;
             }

@@ -88,13 +88,15 @@ namespace PCCMON
                         MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .osd Settings-Datei");
                         return;
                     }
-                    oStream.Read(bVersionBuffer, 0, bVersionBuffer.Length);
+                    byte[] bVersion = new byte[bVersionBuffer.Length];
+                    oStream.Read(bVersion, 0, bVersion.Length);
 
-                    if (SettingsVersion != 1)
+                    if (bVersion[2] != 1)
                     {
                         MessageBox.Show("Fehler: Die Version dieser .osd Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
                         return;
                     }
+                    bVersionBuffer = bVersion;
                     oStream.Read(bBuffer, 0, bBuffer.Length);
                     oStream.Close();
                 }

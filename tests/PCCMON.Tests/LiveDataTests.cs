@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BrariVo;
+using OpenTK.Graphics.OpenGL;
 using Xunit;
 
 namespace PCCMON.Tests
@@ -23,6 +24,14 @@ namespace PCCMON.Tests
                 Assert.True(oManager.WaitFor(() => oManager.Get<SOLMEVIAGauge>("dbExt8").Value == 126));
                 float fPitch = float.Parse(oManager.Get<Label>("dbAngleNickLabel").Text);
                 Assert.InRange(fPitch, -1.0f, 1.0f);
+
+                // the 3D model in its colours: the grey arm toward the camera in the middle
+                OpenTK.GLControl oView = oManager.Get<OpenTK.GLControl>("glControl1");
+                oView.Refresh();
+                oView.MakeCurrent();
+                byte[] abPixel = new byte[3];
+                GL.ReadPixels(oView.Width / 2, oView.Height / 2, 1, 1, PixelFormat.Rgb, PixelType.UnsignedByte, abPixel);
+                Assert.Equal(new byte[] { 204, 204, 204 }, abPixel);
             }
         }
 

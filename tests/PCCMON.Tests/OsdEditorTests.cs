@@ -60,10 +60,17 @@ namespace PCCMON.Tests
                 OSDParameters oParams = (OSDParameters)oManager.Parameters;
                 int iRoll = oList.Items.IndexOf("Roll");
 
+                // hidden and shown in the OSD parameters too (bit 7 of the column byte), so that
+                // the screen shows it hidden again after another screen
                 oList.SetItemChecked(iRoll, false);
                 Assert.False(oOsd.GetPanel("Roll").Visible);
+                Assert.Equal(128 | 18, oParams.Buffer[32 + 9 * 2]);
+                oManager.Click("buttonScreen2");
+                oManager.Click("buttonScreen1");
+                Assert.False(oList.GetItemChecked(iRoll));
                 oList.SetItemChecked(iRoll, true);
                 Assert.True(oOsd.GetPanel("Roll").Visible);
+                Assert.Equal(18, oParams.Buffer[32 + 9 * 2]);
 
                 oList.SelectedIndex = iRoll;
                 Assert.Equal("Roll", oOsd.SelectedPanel);

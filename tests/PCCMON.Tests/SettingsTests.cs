@@ -56,6 +56,8 @@ namespace PCCMON.Tests
 
                 oManager.Get<ComboBox>("comboMixer").SelectedIndex = 1;
                 Assert.Equal("QUADX", oParams.Mixername.TrimEnd('\0'));
+                oParams.Mixername = "HEXA";
+                Assert.Equal("HEXA", oParams.Mixername.TrimEnd('\0'));
                 TrackBar oDegrees = oManager.Get<TrackBar>("trackBarDegrees");
                 oDegrees.Value = 3;
                 oManager.Call("trackBarDegrees_Scroll", oDegrees, System.EventArgs.Empty);
@@ -86,6 +88,7 @@ namespace PCCMON.Tests
         {
             string strFile = Repo.Temp("image.solmevia");
             string strForeign = Repo.Temp("foreign.solmevia");
+            string strOther = Repo.Temp("other.solmevia");
             File.WriteAllBytes(strForeign, new byte[4154]);
             using (CopterLink oLink = new CopterLink())
             using (Manager oManager = new Manager())
@@ -107,6 +110,19 @@ namespace PCCMON.Tests
                 oManager.Click("tbOpen");
                 Assert.Contains("keine gültige .solmevia", oManager.Messages.Single());
                 Assert.Equal(42, oParams.PNick);
+
+                // a file of settings version 62 is refused with version and size as they were
+                byte[] abOther = File.ReadAllBytes(strFile);
+                abOther[8 + 2] = 62;
+                abOther[8 + 4] = 0x12B - 255;
+                File.WriteAllBytes(strOther, abOther);
+                oManager.Files.Enqueue(strOther);
+                oManager.Click("tbOpen");
+                Assert.Contains("inkompatibel", oManager.Messages.Last());
+                Assert.Equal(61, oParams.SettingsVersion);
+                Assert.Equal(0x124, oParams.SettingsSize);
+                oManager.Click("toolStripReceive");
+                Assert.True(oManager.WaitFor(() => oParams.PNick == 14));
             }
         }
 

@@ -115,14 +115,18 @@ namespace posedt
         }
 
         /// <summary>
-        /// A name not added yet is passed over: the panel list checks its new item before
-        /// Form1.AddPanel adds the panel here.
+        /// Handed on with PanelMoved, as a move is. A name not added yet is passed over: the panel
+        /// list checks its new item before Form1.AddPanel adds the panel here.
         /// </summary>
         public void ShowHidePanel(String strName, bool fShow)
         {
             Panel oPanel = GetPanel(strName);
             if (oPanel != null)
+            {
                 oPanel.Visible = fShow;
+                if (PanelMoved != null)
+                    PanelMoved(oPanel, EventArgs.Empty);
+            }
             Invalidate();
         }
 
