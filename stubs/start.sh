@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts the copter stand-in (copter.py) on a virtual serial port, then the SOLMEVIA Manager from
-# its output folder, with the pty ioctl library preloaded and stubs/ (avrdude.exe, PicLoader3.exe)
-# on the PATH.   usage: stubs/start.sh [VERSION]   61, 62, 63: copter (default 61); 1: OSD board
+# its output folder through KeyState.exe (a Ctrl held at the start opens the serial control tab),
+# with the pty ioctl library preloaded and stubs/ (avrdude.exe, PicLoader3.exe) on the PATH.
+#   usage: stubs/start.sh [VERSION]   61, 62, 63: copter (default 61); 1: OSD board
 # PORT (default /dev/ttyUSB0) names the virtual port.
 here=$(cd "$(dirname "$0")" && pwd)
 out="$here/../003_PCCMON/bin/Debug/net48"
@@ -15,4 +16,4 @@ python3 "$here/copter.py" "$link" "${1:-61}" &
 copter_pid=$!
 trap 'kill $copter_pid $socat_pid 2>/dev/null' EXIT
 
-cd "$out" && PATH="$here:$PATH" LD_PRELOAD="$out/libptyioctl.so" mono PCCMON.exe
+cd "$out" && PATH="$here:$PATH" LD_PRELOAD="$out/libptyioctl.so" mono KeyState.exe PCCMON.exe
