@@ -158,7 +158,7 @@ namespace PCCMON
 
             // The tabs are cleared first because ShowHideTab only adds pages. Without the clear,
             // calling this again would add the same pages twice.
-            // Mono crashes when a removed page holds the form's active control, so that moves to the tab control first.
+            // Mono crashes when a removed page holds the form's active control; it moves to the tab control.
             if (this.ControlTabs.Contains(this.ActiveControl))
                 this.ActiveControl = this.ControlTabs;
             this.ControlTabs.TabPages.Clear();
