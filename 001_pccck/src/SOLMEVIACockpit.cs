@@ -24,8 +24,9 @@ namespace pccck {
 		/// </summary>
 		public bool LoadImage(string strImagePath){
 
+			Image oImage = null;
 			try {
-				Image oImage = Image.FromFile(strImagePath);
+				oImage = Image.FromFile(strImagePath);
 				// Only the property with id 37510 is read. If the file lacks it, the image is
 				// still shown, but the corner coordinates keep their previous values.
 				foreach (var pItem in oImage.PropertyItems) {
@@ -41,6 +42,7 @@ namespace pccck {
 												string[] strInfo = strOut.Split(',');
 												if (strInfo[0] != "GEO-Information") {
 													MessageBox.Show("Fehler: Dieses JPG enthält keine GEO-Informationen!");
+													oImage.Dispose();
 													return false;
 												}
 												string[] strUL = strInfo[1].Split(':');
@@ -73,10 +75,14 @@ namespace pccck {
 												ptTarget = ptCopter;
 											}
 					}
+				if (m_oImage != null)
+					m_oImage.Dispose();
 				m_oImage = oImage;
 				picbox.Image = m_oImage;
 			}
 			catch (Exception) {
+				if (oImage != null)
+					oImage.Dispose();
 				return false;
 			}
 			return true;
@@ -85,11 +91,14 @@ namespace pccck {
 		/// <summary>
 		/// Converts meters to pixels using km per pixel along the image diagonal. Example: a 1 km
 		/// diagonal on a 600x800 image (1000 px) gives 0.001 km/px, so 50 m becomes 50 px.
-		/// DistanceBetween overwrites fDistance and fBearing as a side effect.
+		/// fDistance and fBearing, which DistanceBetween overwrites, are kept as they were.
 		/// </summary>
 		internal double MetersToScreen(double dblMeters) {
+			float fOldDistance = fDistance, fOldBearing = fBearing;
 			//Compute Image diagonal in Kilometers
 			double dblWidth = DistanceBetween(ptCoordLo, ptCoordRu);
+			fDistance = fOldDistance;
+			fBearing = fOldBearing;
 			double dblWidth_pixel = (double)(m_oImage.Width);
 			double dblHeight_pixel = (double)(m_oImage.Height);
 			//Compute Kilometers per pixel along the image diagonal
@@ -127,8 +136,8 @@ namespace pccck {
 			return rad / Math.PI * 180.0;
 		}
 		/// <summary>
-		/// Uses the haversine formula and returns kilometres. It also stores the distance in
-		/// fDistance and the initial bearing in fBearing. The bearing is in degrees clockwise from
+		/// Uses the haversine formula and returns kilometres. It also stores the distance in metres
+		/// in fDistance and the initial bearing in fBearing. The bearing is in degrees clockwise from
 		/// north, within -180..180.
 		/// </summary>
 		private double DistanceBetween(pointD p1, pointD p2){
@@ -142,7 +151,7 @@ namespace pccck {
 			double c = 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1-a)); 
 			double d = R * c; // Distance in km 
 
-			fDistance = (float)d;
+			fDistance = (float)(d * 1000);
 
 			double y = Math.Sin(dLon) * Math.Cos(lat2);
 			double x = Math.Cos(lat1) * Math.Sin(lat2) - Math.Sin(lat1) * Math.Cos(lat2) * Math.Cos(dLon);
@@ -153,8 +162,8 @@ namespace pccck {
 		}
 		/// <summary>
 		/// Turns the bearing relative to the heading into a step in pixels: x is sideways and y is
-		/// forward. Distance is in km, so each axis saturates at 20 px once its component exceeds
-		/// 0.04 km (0.04 * 500 = 20).
+		/// forward. Distance is in metres, so each axis saturates at 20 px once its component
+		/// exceeds 40 m (40 / 2 = 20).
 		/// </summary>
 		private void ComputeNickRoll() {
 
@@ -162,13 +171,13 @@ namespace pccck {
 			float fHeadingDiff = fBearing - fCopterHeading;
 
 
-			ptNickRoll.x = Math.Sin(radians(fHeadingDiff)) * fDistance * 500;
+			ptNickRoll.x = Math.Sin(radians(fHeadingDiff)) * fDistance / 2;
 			if (ptNickRoll.x < -20)
 				ptNickRoll.x = -20;
 			else if (ptNickRoll.x > 20)
 				ptNickRoll.x = 20;
 
-			ptNickRoll.y = Math.Cos(radians(fHeadingDiff)) * fDistance * 500;
+			ptNickRoll.y = Math.Cos(radians(fHeadingDiff)) * fDistance / 2;
 			if (ptNickRoll.y < -20)
 				ptNickRoll.y = -20;
 			else if (ptNickRoll.y > 20)
@@ -179,8 +188,12 @@ namespace pccck {
 		private void FlyCopter(){
 			pointD offset, fwd, side;
 			// This difference uses fBearing from before the DistanceBetween call below, so yaw
-			// lags one tick behind the position.
+			// lags one tick behind the position. The difference is taken the short way round.
 			float fHeadingDiff = fBearing - fCopterHeading;
+			if (fHeadingDiff > 180)
+				fHeadingDiff -= 360;
+			else if (fHeadingDiff < -180)
+				fHeadingDiff += 360;
 			DistanceBetween(ptCopter, ptTarget);
 
 			// Each tick turns by a fifth of the difference, so a 100° gap becomes 20°. The heading
@@ -298,8 +311,6 @@ namespace pccck {
 			window = g.BeginContainer();
 			g.TranslateTransform(pPix.X, pPix.Y);
 			g.RotateTransform(fBearing);
-			// Calling this also overwrites fDistance and fBearing, after they have already been
-			// used above.
 			float fDistanceQ = (float)MetersToScreen(fDistance);
 			g.DrawLine(Pens.White, (float)0, (float)0, 0, -fDistanceQ);
 			g.EndContainer(window);

@@ -6,37 +6,35 @@ using System.Collections;
 
 namespace pccck {
 	/// <summary>
-	/// Parent must be set before Longitude or Latitude, because those setters call
-	/// Parent.GeoToScreen. The screen position is cached when they are set and is not updated if
-	/// the map corners change later.
+	/// Parent must be set before the object is drawn or hit, because the screen position is
+	/// worked out by Parent.GeoToScreen each time, so it follows a map with other corners.
 	/// </summary>
 	public class NavObject{
 		protected pointD	ptLocation;
 		protected SOLMEVIACockpit oParent;
-		protected pointD		ptScreen;
 		public SOLMEVIACockpit Parent{
 			get{ return oParent;}
 			set { oParent = value; }
 		}
 		public double Longitude {
 			get { return ptLocation.x; }
-			set { ptLocation.x = value; ptScreen = oParent.GeoToScreen(ptLocation); }
+			set { ptLocation.x = value; }
 		}
 		public double Latitude {
 			get { return ptLocation.y; }
-			set { ptLocation.y = value; ptScreen = oParent.GeoToScreen(ptLocation); }
+			set { ptLocation.y = value; }
 		}
 		public pointD Location {
-			get { return ptScreen; }
+			get { return oParent.GeoToScreen(ptLocation); }
 		}
 		/// <summary>
 		/// The hit box is 5x5 px: it matches when both offsets are under 3 px.
 		/// </summary>
 		public virtual bool HitTest(Point ptHit) {
-			return (Math.Abs(ptHit.X - ptScreen.x) < 3 && Math.Abs(ptHit.Y - ptScreen.y) < 3);
+			return (Math.Abs(ptHit.X - Location.x) < 3 && Math.Abs(ptHit.Y - Location.y) < 3);
 		}
 		public virtual bool Click(Point ptHit, MouseEventArgs e) {
-			return (Math.Abs(ptHit.X - ptScreen.x) < 3 && Math.Abs(ptHit.Y - ptScreen.y) < 3);
+			return (Math.Abs(ptHit.X - Location.x) < 3 && Math.Abs(ptHit.Y - Location.y) < 3);
 		}
 		public virtual void Draw(Graphics g) {
 			pointD pCurr;
@@ -112,7 +110,7 @@ namespace pccck {
 			bool first = true;
 			pPrev.x = 0;
 			pPrev.y = 0;
-			// Each line joins the cached screen locations of consecutive points. The first point
+			// Each line joins the screen locations of consecutive points. The first point
 			// only marks the start.
 			foreach(NavObject oNav in oPoints){
 				if(!first)

@@ -76,14 +76,13 @@ namespace BrariVo {
 
 		private void SOLMEVIAGauge_PaintBar(object sender, PaintEventArgs e) {
 			Graphics g = e.Graphics;
+			// Guards the divisions by iTicks below.
+			if (iTicks == 0) return;					// Nothing to draw			
 			Pen pen1 = new Pen(ForeColor);
 			SolidBrush brush1 = new SolidBrush(ForeColor);
 			SolidBrush brushGlow = new SolidBrush(GlowColor); 
 			SolidBrush brushZero = new SolidBrush(ZeroColor); 
 			bool fGlow = false;
-
-			// Guards the divisions by iTicks below.
-			if (iTicks == 0) return;					// Nothing to draw			
 			
 			int range = iMax - iMin;						// Range of slider
 			float step = (float)range / (float)iTicks;		// How much does gauge increments?
@@ -176,13 +175,12 @@ namespace BrariVo {
 		private void SOLMEVIAGauge_PaintRound(object sender, PaintEventArgs e) {
 			Graphics g = e.Graphics;
 			Pen pen1, penGreen, penRed;
+			if (iTicks == 0) return;					// Nothing to draw
 			SolidBrush brush1 = new SolidBrush(ForeColor);
 			SolidBrush brushZero = new SolidBrush(ZeroColor);
 			int d1;
 			float d2;
 			bool fGlow = false;
-
-			if (iTicks == 0) return;					// Nothing to draw
 
 			// Integer division: a width of 200 gives 4-pixel strokes.
 			pen1 = new Pen(ForeColor, Width / 50);
@@ -263,18 +261,18 @@ namespace BrariVo {
 			penGreen.Dispose();
 			penRed.Dispose();
 			brushZero.Dispose();
+			sf.Dispose();
 		}
 
 		private void SOLMEVIAGauge_PaintHud(object sender, PaintEventArgs e) {
 			Graphics g = e.Graphics;
 			Pen pen1, penGreen, penRed;
+			if (iTicks == 0) return;					// Nothing to draw
 			SolidBrush brush1 = new SolidBrush(ForeColor);
 			SolidBrush brushZero = new SolidBrush(ZeroColor);
 			int d1;
 			float d2;
 			bool fGlow = false;
-
-			if (iTicks == 0) return;					// Nothing to draw
 
 			pen1 = new Pen(ForeColor, Width / 50);
 			penGreen = new Pen(GlowColor, Width / 50);
@@ -349,6 +347,7 @@ namespace BrariVo {
 			penGreen.Dispose();
 			penRed.Dispose();
 			brushZero.Dispose();
+			sf.Dispose();
 		}
 
 		private void SOLMEVIAGauge_Paint(object sender, PaintEventArgs e) {

@@ -115,11 +115,12 @@ namespace PCCMON
                 {
                     // Errors from opening or writing are shown to the user and not thrown, so the
                     // caller cannot tell whether the save worked.
-                    Stream oStream = oDialog.OpenFile();
-                    oStream.Write(Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
-                    oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
-                    oStream.Write(bBuffer, 0, bBuffer.Length);
-                    oStream.Close();
+                    using (Stream oStream = oDialog.OpenFile())
+                    {
+                        oStream.Write(Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
+                        oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
+                        oStream.Write(bBuffer, 0, bBuffer.Length);
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -94,12 +94,13 @@ namespace PCCMON
             {
                 try
                 {
-                    Stream oStream = oDlg.OpenFile();
-                    // The signature is plain ASCII, so its UTF-8 form is exactly 8 bytes.
-                    oStream.Write(Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
-                    oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
-                    oStream.Write(bBuffer, 0, bBuffer.Length);
-                    oStream.Close();
+                    using (Stream oStream = oDlg.OpenFile())
+                    {
+                        // The signature is plain ASCII, so its UTF-8 form is exactly 8 bytes.
+                        oStream.Write(Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
+                        oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
+                        oStream.Write(bBuffer, 0, bBuffer.Length);
+                    }
                 }
                 catch (Exception exc) { MessageBox.Show("Fehler: Die Datei konnte nicht geladen werden: " + exc.Message); }
             }
@@ -125,26 +126,27 @@ namespace PCCMON
             {
                 try
                 {
-                    Stream oStream = oDlg.OpenFile();
-                    oStream.Read(bSig, 0, bSig.Length);
-                    if (Encoding.UTF8.GetString(bSig) != "SOLMEVIA")
+                    using (Stream oStream = oDlg.OpenFile())
                     {
-                        MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
-                        return;
+                        oStream.Read(bSig, 0, bSig.Length);
+                        if (Encoding.UTF8.GetString(bSig) != "SOLMEVIA")
+                        {
+                            MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
+                            return;
+                        }
+                        Byte[] bVersion = new Byte[bVersionBuffer.Length];
+                        oStream.Read(bVersion, 0, bVersion.Length);
+                        // Byte 2 of the version block just read from the file, checked before it
+                        // replaces the version buffer. This check applies to the file, not to the
+                        // connected copter.
+                        if (bVersion[2] != 62)
+                        {
+                            MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
+                            return;
+                        }
+                        bVersionBuffer = bVersion;
+                        oStream.Read(bBuffer, 0, bBuffer.Length);
                     }
-                    Byte[] bVersion = new Byte[bVersionBuffer.Length];
-                    oStream.Read(bVersion, 0, bVersion.Length);
-                    // Byte 2 of the version block just read from the file, checked before it
-                    // replaces the version buffer. This check applies to the file, not to the
-                    // connected copter.
-                    if (bVersion[2] != 62)
-                    {
-                        MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
-                        return;
-                    }
-                    bVersionBuffer = bVersion;
-                    oStream.Read(bBuffer, 0, bBuffer.Length);
-                    oStream.Close();
                     
                 }
                 catch (Exception exc) { MessageBox.Show("Fehler: Die Datei konnte nicht geladen werden: " + exc.Message); }

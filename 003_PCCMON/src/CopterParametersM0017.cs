@@ -84,12 +84,12 @@ namespace PCCMON
             var oResult = oSaveDialog.ShowDialog();
             if(oResult == System.Windows.Forms.DialogResult.OK) {
                 try {
-                    var s = oSaveDialog.OpenFile();
-                    // The header is ASCII, so UTF-8 yields exactly the 8 bytes written here.
-                    s.Write(System.Text.Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
-                    s.Write(this.bVersionBuffer, 0, this.bVersionBuffer.Length);
-                    s.Write(this.bBuffer, 0, this.bBuffer.Length);
-                    s.Close();
+                    using (var s = oSaveDialog.OpenFile()) {
+                        // The header is ASCII, so UTF-8 yields exactly the 8 bytes written here.
+                        s.Write(System.Text.Encoding.UTF8.GetBytes("SOLMEVIA_0001"), 0, 8);
+                        s.Write(this.bVersionBuffer, 0, this.bVersionBuffer.Length);
+                        s.Write(this.bBuffer, 0, this.bBuffer.Length);
+                    }
                 } catch (Exception e) {
                     System.Windows.Forms.MessageBox.Show("Fehler: Die Datei konnte nicht geladen werden: " + e.Message);
                 }
@@ -111,29 +111,29 @@ namespace PCCMON
             var oResult = oOpenDialog.ShowDialog();
             if(oResult == System.Windows.Forms.DialogResult.OK) {
                 try {
-                    var s = oOpenDialog.OpenFile();
-                    s.Read(bHeader, 0, bHeader.Length);
-                    // The header must match byte for byte; a short file leaves zero bytes in
-                    // bHeader and fails this check.
-                    if(System.Text.Encoding.UTF8.GetString(bHeader) != "SOLMEVIA") {
-                        s.Close();
-                        System.Windows.Forms.MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
-                        return;
+                    using (var s = oOpenDialog.OpenFile()) {
+                        s.Read(bHeader, 0, bHeader.Length);
+                        // The header must match byte for byte; a short file leaves zero bytes in
+                        // bHeader and fails this check.
+                        if(System.Text.Encoding.UTF8.GetString(bHeader) != "SOLMEVIA") {
+                            s.Close();
+                            System.Windows.Forms.MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
+                            return;
+                        }
+                        var bVersion = new byte[this.bVersionBuffer.Length];
+                        s.Read(bVersion, 0, bVersion.Length);
+                        // Only files whose version record carries settings version 63 at byte 2 are
+                        // accepted; the record replaces the version buffer only then.
+                        if(bVersion[2] != 63) {
+                            s.Close();
+                            System.Windows.Forms.MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
+                            return;
+                        }
+                        this.bVersionBuffer = bVersion;
+                        // Copies into the existing buffer, so ports and mixer entries see the loaded
+                        // values without being rewired.
+                        s.Read(this.bBuffer, 0, this.bBuffer.Length);
                     }
-                    var bVersion = new byte[this.bVersionBuffer.Length];
-                    s.Read(bVersion, 0, bVersion.Length);
-                    // Only files whose version record carries settings version 63 at byte 2 are
-                    // accepted; the record replaces the version buffer only then.
-                    if(bVersion[2] != 63) {
-                        s.Close();
-                        System.Windows.Forms.MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
-                        return;
-                    }
-                    this.bVersionBuffer = bVersion;
-                    // Copies into the existing buffer, so ports and mixer entries see the loaded
-                    // values without being rewired.
-                    s.Read(this.bBuffer, 0, this.bBuffer.Length);
-                    s.Close();
                 } catch (Exception e) {
                     System.Windows.Forms.MessageBox.Show("Fehler: Die Datei konnte nicht geladen werden: " + e.Message);
                 }

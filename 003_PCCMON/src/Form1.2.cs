@@ -45,8 +45,9 @@ namespace PCCMON
                     for (iIndex2 = 0; iIndex2 < portNames.Length; iIndex2++)
                     {
                         // Only the first entry with this prefix is rewritten. The break stops one
-                        // device name from overwriting several entries.
-                        if (portNames[iIndex2].StartsWith(s))
+                        // device name from overwriting several entries; a digit after the prefix
+                        // (COM10 for COM1) is another port.
+                        if (portNames[iIndex2].StartsWith(s) && !(portNames[iIndex2].Length > s.Length && Char.IsDigit(portNames[iIndex2][s.Length])))
                         {
                             portNames[iIndex2] = s;
                             break;
@@ -567,10 +568,17 @@ namespace PCCMON
 
             System.Threading.Thread.Sleep(50);
 
-            while (iOffset < 1)
+            // No answer within the read timeout counts as a refused transfer.
+            try
             {
-                iBytesRead = oSerialPort.Read(bCmdBuffer, iOffset, 1 - iOffset);
-                iOffset += iBytesRead;
+                while (iOffset < 1)
+                {
+                    iBytesRead = oSerialPort.Read(bCmdBuffer, iOffset, 1 - iOffset);
+                    iOffset += iBytesRead;
+                }
+            }
+            catch (TimeoutException)
+            {
             }
 
             oProgDlg.progressBar1.Value = 100;

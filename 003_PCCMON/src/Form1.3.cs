@@ -224,16 +224,17 @@ namespace PCCMON
                 if (dr == DialogResult.OK)
                 {
                     g_oParameters.SaveToXML(doc);
-                    // The stream from OpenFile is handed to the writer, and Close on the writer
-                    // closes that stream too.
-                    System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(
+                    // The stream from OpenFile is handed to the writer, and disposing the writer
+                    // closes that stream too, also after a failed write.
+                    using (System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(
                         sfd.OpenFile(),
                         System.Text.Encoding.UTF8
-                    );
-                    xw.Formatting = System.Xml.Formatting.Indented;
-                    doc.WriteTo(xw);
-                    xw.Flush();
-                    xw.Close();
+                    ))
+                    {
+                        xw.Formatting = System.Xml.Formatting.Indented;
+                        doc.WriteTo(xw);
+                        xw.Flush();
+                    }
                 }
             }
             catch (Exception ex)
@@ -376,14 +377,15 @@ namespace PCCMON
                     // root element.
                     doc.AppendChild(mixer);
 
-                    System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(
+                    using (System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(
                         sfd.OpenFile(),
                         System.Text.Encoding.UTF8
-                    );
-                    xw.Formatting = System.Xml.Formatting.Indented;
-                    doc.WriteTo(xw);
-                    xw.Flush();
-                    xw.Close();
+                    ))
+                    {
+                        xw.Formatting = System.Xml.Formatting.Indented;
+                        doc.WriteTo(xw);
+                        xw.Flush();
+                    }
                 }
             }
             catch (Exception ex)

@@ -53,11 +53,12 @@ namespace PCCMON
             {
                 try
                 {
-                    Stream oStream = oDlg.OpenFile();
-                    oStream.Write(Encoding.UTF8.GetBytes("OSD_0001"), 0, 8);
-                    oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
-                    oStream.Write(bBuffer, 0, bBuffer.Length);
-                    oStream.Close();
+                    using (Stream oStream = oDlg.OpenFile())
+                    {
+                        oStream.Write(Encoding.UTF8.GetBytes("OSD_0001"), 0, 8);
+                        oStream.Write(bVersionBuffer, 0, bVersionBuffer.Length);
+                        oStream.Write(bBuffer, 0, bBuffer.Length);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -81,24 +82,25 @@ namespace PCCMON
             {
                 try
                 {
-                    Stream oStream = oDlg.OpenFile();
-                    oStream.Read(bStr, 0, bStr.Length);
-                    if (Encoding.UTF8.GetString(bStr) != "OSD_0001")
+                    using (Stream oStream = oDlg.OpenFile())
                     {
-                        MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .osd Settings-Datei");
-                        return;
-                    }
-                    byte[] bVersion = new byte[bVersionBuffer.Length];
-                    oStream.Read(bVersion, 0, bVersion.Length);
+                        oStream.Read(bStr, 0, bStr.Length);
+                        if (Encoding.UTF8.GetString(bStr) != "OSD_0001")
+                        {
+                            MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .osd Settings-Datei");
+                            return;
+                        }
+                        byte[] bVersion = new byte[bVersionBuffer.Length];
+                        oStream.Read(bVersion, 0, bVersion.Length);
 
-                    if (bVersion[2] != 1)
-                    {
-                        MessageBox.Show("Fehler: Die Version dieser .osd Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
-                        return;
+                        if (bVersion[2] != 1)
+                        {
+                            MessageBox.Show("Fehler: Die Version dieser .osd Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
+                            return;
+                        }
+                        bVersionBuffer = bVersion;
+                        oStream.Read(bBuffer, 0, bBuffer.Length);
                     }
-                    bVersionBuffer = bVersion;
-                    oStream.Read(bBuffer, 0, bBuffer.Length);
-                    oStream.Close();
                 }
                 catch (Exception ex)
                 {
@@ -277,6 +279,8 @@ namespace PCCMON
             set
             {
                 byte[] bCallsign = Encoding.UTF8.GetBytes(value);
+                // Cleared first, so a shorter callsign leaves none of the old one behind.
+                Array.Clear(bBuffer, 5, 10);
                 Array.Copy(bCallsign, 0, bBuffer, 5, Math.Min(bCallsign.Length,10));
                 bBuffer[14] = 0;
             }

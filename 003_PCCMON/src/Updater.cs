@@ -107,34 +107,30 @@ namespace PCCMON
                     // decrypt file            
             ICryptoTransform ct = RMCrypto.CreateDecryptor(EncryptionKey, initVector);
 
-            FileStream fs = new FileStream(strName, FileMode.Open);
-            FileStream fw = new FileStream(strDest, FileMode.Create);
-
-            CryptoStream cs = new CryptoStream(fs, ct, CryptoStreamMode.Read);
-            
-            length = cs.Read(buffer, 0, buffer.Length);
-
-            for (int i = 0; i < HEADER.Length; i++)
+            // The streams are closed also when the file does not decrypt.
+            using (FileStream fs = new FileStream(strName, FileMode.Open))
+            using (FileStream fw = new FileStream(strDest, FileMode.Create))
+            using (CryptoStream cs = new CryptoStream(fs, ct, CryptoStreamMode.Read))
             {
-                if (buffer[i] != HEADER[i])
+                length = cs.Read(buffer, 0, buffer.Length);
+
+                for (int i = 0; i < HEADER.Length; i++)
                 {
-                    fIsPicFile = false;
+                    if (buffer[i] != HEADER[i])
+                    {
+                        fIsPicFile = false;
+                        iDecryptStart = 0;
+                        break;
+                    }
+                }
+
+                while (length != 0)
+                {
+                    fw.Write(buffer, iDecryptStart, length-iDecryptStart);
+                    length = cs.Read(buffer, 0, buffer.Length);
                     iDecryptStart = 0;
-                    break;
                 }
             }
-
-            while (length != 0)
-            {
-                fw.Write(buffer, iDecryptStart, length-iDecryptStart);
-                length = cs.Read(buffer, 0, buffer.Length);
-                iDecryptStart = 0;
-            }
-            cs.Close();
-            fs.Close();
-            fs.Dispose();
-            fw.Close();
-            fw.Dispose();
         }
 
         internal static bool UpdateFrom(string strPath, string strPort)
@@ -156,6 +152,7 @@ namespace PCCMON
             }
             catch (Exception)
             {
+                File.Delete(strTempFile);
                 MessageBox.Show("Fehler: Die augewählte Datei ist keine gültige SOLMEVIA-Update-Datei.");
                 return false;
             }
@@ -270,6 +267,7 @@ namespace PCCMON
                 }
                 catch (Exception exc)
                 {
+                    xPort.Close();
                     oProgressDlg.labelProgress.Text = "Das Update ist fehlgeschlagen!";
                     oProgressDlg.labelProgress.ForeColor = System.Drawing.Color.Red;
                     oProgressDlg.textProgress.AppendText(exc.Message);

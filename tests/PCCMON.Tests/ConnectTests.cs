@@ -74,6 +74,11 @@ namespace PCCMON.Tests
                 Assert.Equal(new[] { "tabExtras", "tabPanels", "tabInfo" }, oManager.Get<TabControl>("ControlTabs").TabPages.Cast<TabPage>().Select(p => p.Name));
                 Assert.Same(oManager.Parameters, oManager.Get<PropertyGrid>("propertyGridExtras").SelectedObject);
                 Assert.Equal(0x12F, oManager.Parameters.SettingsSize);
+
+                OSDParameters oOsd = (OSDParameters)oManager.Parameters;
+                oOsd.Callsign = "DL1ABCDE";
+                oOsd.Callsign = "DK2X";
+                Assert.Equal("DK2X", oOsd.Callsign.TrimEnd('\0'));
             }
         }
     }

@@ -55,6 +55,14 @@ namespace PCCMON.Tests
             Thread.Sleep(300);
         }
 
+        /// <summary>
+        /// Stops the stand-in (SIGSTOP), a copter that does not answer, or lets it go on (SIGCONT).
+        /// </summary>
+        public void Pause(bool fPause)
+        {
+            Process.Start("kill", (fPause ? "-STOP " : "-CONT ") + oCopter.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
             // Ended with SIGTERM, so that socat removes its links.

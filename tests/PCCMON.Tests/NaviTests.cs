@@ -77,6 +77,17 @@ namespace PCCMON.Tests
                 oManager.Pump(1500);
                 Assert.InRange(Distance(Point(oManager, "ptCopter"), Point(oManager, "ptTarget")), 0, 120);
 
+                // a repaint after a step keeps the distance and bearing to the target that steer the copter
+                oManager.Click("toolStrip_Select");
+                ClickMap(oManager, 0, 0);
+                SOLMEVIACockpit oCockpit = oManager.Get<SOLMEVIACockpit>("cockpit");
+                typeof(SOLMEVIACockpit).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(oCockpit, new object[] { null, EventArgs.Empty });
+                float fDistance = (float)CockpitField(oManager, "fDistance"), fBearing = (float)CockpitField(oManager, "fBearing");
+                oManager.Pump(200);
+                Assert.Equal(fDistance, (float)CockpitField(oManager, "fDistance"));
+                Assert.Equal(fBearing, (float)CockpitField(oManager, "fBearing"));
+
                 oManager.Click("toolStrip_ClearMap");
                 Assert.Empty(oMarks);
             }
@@ -88,6 +99,9 @@ namespace PCCMON.Tests
             string strMap = Repo.Temp("europe.jpg");
             string strPlain = Repo.Temp("plain.jpg");
             byte[] abWorld = File.ReadAllBytes(Path.Combine(Repo.Output, "SOLMEVIA_Manager_World.jpg"));
+            // The same map from longitude 0 to 180: its second pair "90:-180" made "90:0000".
+            int iCorner = System.Text.Encoding.ASCII.GetString(abWorld).IndexOf("GEO-Information,90:-180,90:") + 27;
+            System.Text.Encoding.ASCII.GetBytes("0000").CopyTo(abWorld, iCorner);
             File.WriteAllBytes(strMap, abWorld);
             // The same map with another first field in its UserComment.
             int iGeo = System.Text.Encoding.ASCII.GetString(abWorld).IndexOf("GEO-Information");
@@ -96,9 +110,16 @@ namespace PCCMON.Tests
             Properties.Settings.Default.LastNaviMap = "";
             using (Manager oManager = new Manager())
             {
+                oManager.Click("toolStrip_Waypoint");
+                ClickMap(oManager, 896, 128);
                 oManager.Files.Enqueue(strMap);
                 oManager.Click("toolStrip_OpenMap");
                 Assert.Equal(strMap, Properties.Settings.Default.LastNaviMap);
+                // the waypoint at 135° east is now drawn and hit at x 768
+                SOLMEVIACockpit oCockpit = oManager.Get<SOLMEVIACockpit>("cockpit");
+                typeof(SOLMEVIACockpit).GetMethod("picbox_MouseMove", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(oCockpit, new object[] { oCockpit, new MouseEventArgs(MouseButtons.None, 0, 768, 128, 0) });
+                Assert.Equal(Cursors.Hand, oCockpit.Cursor);
 
                 oManager.Files.Enqueue(strPlain);
                 oManager.Click("toolStrip_OpenMap");

@@ -80,6 +80,13 @@ namespace PCCMON.Tests
                 oParams.PNick = 1;
                 oManager.Click("toolStripReceive");
                 Assert.True(oManager.WaitFor(() => oParams.PNick == 33));
+
+                // a copter that does not answer: the dialog closes and the live data goes on
+                oLink.Pause(true);
+                oManager.Click("toolStripTransmit");
+                oLink.Pause(false);
+                Assert.True(oManager.Get<Timer>("debugTimer").Enabled);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is ProgressDialog);
             }
         }
 
