@@ -133,6 +133,30 @@ namespace PCCMON.Tests
             }
         }
 
+        [Theory]
+        [InlineData(62, "QUAD+")]
+        [InlineData(63, "Leer")]
+        public void SettingsImageOfTheOtherVersionsIsSavedAndLoadedBack(int iVersion, string strMixer)
+        {
+            string strFile = Repo.Temp("image" + iVersion + ".solmevia");
+            using (CopterLink oLink = new CopterLink(iVersion))
+            using (Manager oManager = new Manager())
+            {
+                Assert.True(oManager.Connect(oLink));
+                ICopterParameters oParams = oManager.Parameters;
+                Assert.Equal(strMixer, oParams.Mixername.TrimEnd('\0'));
+                oParams.Buffer[oParams.CurrentSetting()] = 42;
+                oManager.Files.Enqueue(strFile);
+                oManager.Click("tbSave");
+
+                oParams.Buffer[oParams.CurrentSetting()] = 7;
+                oManager.Files.Enqueue(strFile);
+                oManager.Click("tbOpen");
+                Assert.Equal(42, oParams.Buffer[oParams.CurrentSetting()]);
+                Assert.Empty(oManager.Messages);
+            }
+        }
+
         [Fact]
         public void ParametersAndMixerAreSavedAndLoadedAsXml()
         {
