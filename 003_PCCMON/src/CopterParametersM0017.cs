@@ -116,7 +116,6 @@ namespace PCCMON
                         // The header must match byte for byte; a short file leaves zero bytes in
                         // bHeader and fails this check.
                         if(System.Text.Encoding.UTF8.GetString(bHeader) != "SOLMEVIA") {
-                            s.Close();
                             System.Windows.Forms.MessageBox.Show("Fehler: Die gewählte Datei ist keine gültige .solmevia Settings-Datei");
                             return;
                         }
@@ -125,7 +124,6 @@ namespace PCCMON
                         // Only files whose version record carries settings version 63 at byte 2 are
                         // accepted; the record replaces the version buffer only then.
                         if(bVersion[2] != 63) {
-                            s.Close();
                             System.Windows.Forms.MessageBox.Show("Fehler: Die Version dieser .solmevia Settings Datei ist inkompatibel mit dieser Version des SOLMEVIA-Managers.");
                             return;
                         }

@@ -27,11 +27,16 @@ namespace PCCMON.Tests
             return Math.Sqrt((pt1.x - pt2.x) * (pt1.x - pt2.x) + (pt1.y - pt2.y) * (pt1.y - pt2.y));
         }
 
-        static void ClickMap(Manager oManager, int iX, int iY)
+        static void CallCockpit(Manager oManager, string strHandler, EventArgs oArgs)
         {
             SOLMEVIACockpit oCockpit = oManager.Get<SOLMEVIACockpit>("cockpit");
-            typeof(SOLMEVIACockpit).GetMethod("picbox_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(oCockpit, new object[] { oCockpit, new MouseEventArgs(MouseButtons.Left, 1, iX, iY, 0) });
+            typeof(SOLMEVIACockpit).GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(oCockpit, new object[] { oCockpit, oArgs });
+        }
+
+        static void ClickMap(Manager oManager, int iX, int iY)
+        {
+            CallCockpit(oManager, "picbox_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, iX, iY, 0));
         }
 
         [Fact]
@@ -80,9 +85,7 @@ namespace PCCMON.Tests
                 // a repaint after a step keeps the distance and bearing to the target that steer the copter
                 oManager.Click("toolStrip_Select");
                 ClickMap(oManager, 0, 0);
-                SOLMEVIACockpit oCockpit = oManager.Get<SOLMEVIACockpit>("cockpit");
-                typeof(SOLMEVIACockpit).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(oCockpit, new object[] { null, EventArgs.Empty });
+                CallCockpit(oManager, "timer1_Tick", EventArgs.Empty);
                 float fDistance = (float)CockpitField(oManager, "fDistance"), fBearing = (float)CockpitField(oManager, "fBearing");
                 oManager.Pump(200);
                 Assert.Equal(fDistance, (float)CockpitField(oManager, "fDistance"));
@@ -116,10 +119,8 @@ namespace PCCMON.Tests
                 oManager.Click("toolStrip_OpenMap");
                 Assert.Equal(strMap, Properties.Settings.Default.LastNaviMap);
                 // the waypoint at 135° east is now drawn and hit at x 768
-                SOLMEVIACockpit oCockpit = oManager.Get<SOLMEVIACockpit>("cockpit");
-                typeof(SOLMEVIACockpit).GetMethod("picbox_MouseMove", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(oCockpit, new object[] { oCockpit, new MouseEventArgs(MouseButtons.None, 0, 768, 128, 0) });
-                Assert.Equal(Cursors.Hand, oCockpit.Cursor);
+                CallCockpit(oManager, "picbox_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 768, 128, 0));
+                Assert.Equal(Cursors.Hand, oManager.Get<SOLMEVIACockpit>("cockpit").Cursor);
 
                 oManager.Files.Enqueue(strPlain);
                 oManager.Click("toolStrip_OpenMap");
