@@ -5,7 +5,7 @@
 #   usage: stubs/start.sh [VERSION]   61, 62, 63: copter (default 61); 1: OSD board
 # PORT (default /dev/ttyUSB0) names the virtual port.
 here=$(cd "$(dirname "$0")" && pwd)
-out="$here/../003_PCCMON/bin/Debug/net48"
+out="$here/../PCCMON/bin/Debug/net48"
 port=${PORT:-/dev/ttyUSB0}
 link="/tmp/solmevia-copter-$$"
 
