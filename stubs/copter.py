@@ -2,7 +2,7 @@
 """Stand-in for the flight controller (or, with version 1, the OSD board) on a virtual serial port.
 
 It holds one end of a pty pair (socat links the other end as /dev/ttyUSB<n>) and answers the
-manager's commands as Form1.2.cs speaks them:
+manager's commands as Form1.Connection.cs speaks them:
   'V'  8 version bytes      'G'  "#S" and the settings      'D'  a "#D" and a "#T" frame
   'P'  settings from the manager, answered 0xFF when the checksum holds (0x00 else)
   '$'  command, parameter, command: serial control of sticks, channels and motors
