@@ -465,17 +465,17 @@ namespace PCCMON
 
                     if ((iOffset == 8) && (bData[7] == 0xff))
                     {
-                        Byte confVersion, confPlusPlus, confTeleMask;
+                        Byte bSettingsSize, bSettingsVersion, bSoftwareVersion;
 
-                        confVersion = bData[4];
-                        confPlusPlus = bData[2];
-                        confTeleMask = bData[3];
+                        bSettingsSize = bData[4];
+                        bSettingsVersion = bData[2];
+                        bSoftwareVersion = bData[3];
 
 
-                        // The handlers are chosen from the version, variant and telemetry mask
-                        // bytes. When no handler pair matches, the method still returns true, and
-                        // g_oParameters can be left null. SerialConnect checks for that case.
-                        if (HandlerFactory.CreateHandlers(confVersion + 255, confPlusPlus, confTeleMask, out g_oParameters, out g_oTelemetryHandler))
+                        // The handlers are chosen from the settings size, settings version and software
+                        // version bytes. When no handler pair matches, the method still returns true,
+                        // and g_oParameters can be left null. SerialConnect checks for that case.
+                        if (HandlerFactory.CreateHandlers(bSettingsSize + 255, bSettingsVersion, bSoftwareVersion, out g_oParameters, out g_oTelemetryHandler))
                         {
                             g_oTelemetryHandler.Initialize();
 
@@ -654,15 +654,15 @@ namespace PCCMON
             if (!oSerialPort.IsOpen)
                 return;
 
-            byte[] Command = new byte[4];
-            Command[0] = (byte)'$';
-            Command[1] = (byte)command;
-            Command[2] = (byte)param;
-            Command[3] = (byte)command;
+            byte[] bCmdBuffer = new byte[4];
+            bCmdBuffer[0] = (byte)'$';
+            bCmdBuffer[1] = command;
+            bCmdBuffer[2] = (byte)param;
+            bCmdBuffer[3] = command;
 
             lock (oSerialPort)
             {
-                oSerialPort.Write(Command, 0, 4);
+                oSerialPort.Write(bCmdBuffer, 0, 4);
                 oSerialPort.BaseStream.Flush();
             }
         }
@@ -696,7 +696,7 @@ namespace PCCMON
             int iBytesRead;
             int iOffset;
 
-            int iMaxBytes = 0;
+            int iFrames = 0;
 
             try
             {
@@ -727,26 +727,26 @@ namespace PCCMON
                 {
                     // During replay, frames are read at most once per 50 ms so playback is not
                     // faster than the live stream. In between, only the plotter is redrawn.
-                    if (Environment.TickCount - iTicksSinceLastDbg < 50)
+                    if (Environment.TickCount - iLastDbgTicks < 50)
                     {
                         plotter1.Update();
                         return;
                     }
                     else
                     {
-                        iTicksSinceLastDbg = Environment.TickCount;
+                        iLastDbgTicks = Environment.TickCount;
                     }
                 }
 
 
                 // At most five frames are handled per tick, so the UI thread is not held while a
                 // backlog is being read.
-                while ((BytesToRead > 0) && !fClosing && (iMaxBytes < 5))
+                while ((BytesToRead > 0) && !fClosing && (iFrames < 5))
                 {
                     const int DashBoardLen = 40;
                     const int TelemetryLen = 35;
 
-                    iMaxBytes++;
+                    iFrames++;
 
                     bData = (byte)ReadByte();
 
@@ -829,10 +829,10 @@ namespace PCCMON
 
                                 plotter1.Add(oValBuffer);
 
-                                // Redrawing only when iMaxBytes is a multiple of 3 lowers the
+                                // Redrawing only when iFrames is a multiple of 3 lowers the
                                 // redraw rate. At most one redraw happens per tick, on the third
                                 // frame.
-                                if (iMaxBytes % 3 == 0)
+                                if (iFrames % 3 == 0)
                                     plotter1.Update();
                             }
                         }
@@ -953,7 +953,7 @@ namespace PCCMON
                             if ((byte)iChk == bBuffer[TelemetryLen + 2])
                             {
                                 float flLat, flLon;
-                                sbyte varioStarke, varioFrei;
+                                sbyte gpsNick, gpsRoll;
                                 float flHeadingCourse;
                                 float flGroundSpeed;
                                 UInt32 timeOfDay;
@@ -963,8 +963,8 @@ namespace PCCMON
                                 flLon = BitConverter.ToInt32(bBuffer, 0) / 10000000.0f;
                                 flLat = BitConverter.ToInt32(bBuffer, 4) / 10000000.0f;
 
-                                varioStarke = (sbyte)bBuffer[26];
-                                varioFrei = (sbyte)bBuffer[25];
+                                gpsNick = (sbyte)bBuffer[26];
+                                gpsRoll = (sbyte)bBuffer[25];
 
                                 flHeadingCourse = BitConverter.ToInt16(bBuffer, 12) / 100.0f;
 
@@ -977,7 +977,7 @@ namespace PCCMON
                                 {
                                     nbLon.Text = String.Format("{0:F5}", flLon);
                                     nbLat.Text = String.Format("{0:F5}", flLat);
-                                    cockpit.SetCopterPos(flLat, flLon, flHeading, BitConverter.ToInt16(bBuffer, 28) / 10.0f, BitConverter.ToInt16(bBuffer, 30) / 10.0f, varioStarke, varioFrei, flHeadingCourse);
+                                    cockpit.SetCopterPos(flLat, flLon, flHeading, BitConverter.ToInt16(bBuffer, 28) / 10.0f, BitConverter.ToInt16(bBuffer, 30) / 10.0f, gpsNick, gpsRoll, flHeadingCourse);
                                 }
 
 

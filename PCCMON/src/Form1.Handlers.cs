@@ -77,7 +77,7 @@ namespace PCCMON
 
             SetupOSDTab();
             // This is the starting reference for time measured in TickCount milliseconds.
-            iTicksSinceLastDbg = Environment.TickCount;
+            iLastDbgTicks = Environment.TickCount;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -580,9 +580,9 @@ namespace PCCMON
             float aspect_ratio = (float)glControl1.Width / (float)glControl1.Height;
             // This gives a 45° vertical field of view, with near plane 1 and far plane 64. The
             // model, scaled to about 1 unit and seen from 3 units away, falls inside that range.
-            OpenTK.Matrix4 perpective = OpenTK.Matrix4.CreatePerspectiveFieldOfView((float)Math.PI / 4, aspect_ratio, 1, 64);
+            OpenTK.Matrix4 perspective = OpenTK.Matrix4.CreatePerspectiveFieldOfView((float)Math.PI / 4, aspect_ratio, 1, 64);
             GL.MatrixMode(MatrixMode.Projection);
-            GL.LoadMatrix(ref perpective);
+            GL.LoadMatrix(ref perspective);
         }
 
         /// <summary>

@@ -247,7 +247,7 @@ namespace PCCMON
 		byte bLastByte;
 		bool fClosing;
 		int iTicks;
-		int iTicksSinceLastDbg;
+		int iLastDbgTicks;
 		
 		/// <summary>
 		/// Standard serial line rates in bits per second. BAUD_HIGH is twelve times BAUD_LOW.
