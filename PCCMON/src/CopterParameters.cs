@@ -39,7 +39,7 @@ namespace PCCMON
         /// </summary>
         private const int iMixerSize = 41;
 
-        int pstick;
+        int iIgnored;
         private int iCurSetting;
         private int iCurMixer;
         private byte[] bBuffer = new byte[4096];
@@ -208,7 +208,7 @@ namespace PCCMON
         {
             // First two bytes of the buffer, read as a 16-bit value in the machine's byte order.
             get { return BitConverter.ToInt16(bBuffer, 0); }
-            set { pstick = value; }
+            set { iIgnored = value; }
         }
 
         [Category("System")]
@@ -269,7 +269,7 @@ namespace PCCMON
         public int ReceiverSetUp
         {
             get { return (sbyte)bBuffer[3]; }
-            set { pstick = value; }
+            set { iIgnored = value; }
         }
 
         [Category("System")]

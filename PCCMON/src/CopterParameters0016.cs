@@ -25,7 +25,7 @@ namespace PCCMON
         /// + 32 = 41).
         /// </summary>
         private const int iMixerSize = 41;
-        private int pstick;
+        private int iIgnored;
         private int iCurSetting;
         private int iCurMixer;
         /// <summary>
@@ -173,7 +173,7 @@ namespace PCCMON
         }
 
         [Tab("System"), ReadOnly(true), Category("System"), DisplayName("Settings Version"), Description("Aktuelle Versionsnummer der Settings")]
-        public int SettingsRevision { get { return BitConverter.ToInt16(bBuffer, 0); } set { pstick = value; } }
+        public int SettingsRevision { get { return BitConverter.ToInt16(bBuffer, 0); } set { iIgnored = value; } }
 
         [Category("System"), Tab("System"), ReadOnly(true), DisplayName("Aktuelles Setting"), Description("Die Nummer des am Kopter aktiven Settings")]
         public int CurSetting { get { return (sbyte)bBuffer[2]; } set { bBuffer[2] = (byte)value; } }
@@ -199,7 +199,7 @@ namespace PCCMON
         }
 
         [ReadOnly(true), DisplayName("Sender eingelernt"), Category("System"), Tab("System"), Description("Gibt an, ob die Fernsteuerung eingelernt wurde")]
-        public int ReceiverSetUp { get { return (sbyte)bBuffer[3]; } set { pstick = value; } }
+        public int ReceiverSetUp { get { return (sbyte)bBuffer[3]; } set { iIgnored = value; } }
         [Category("System"), ReadOnly(true), Tab("System"), DisplayName("Mixer-Index"), Description("Aktuell eingestellter Mixer")]
         public int CurMixer { get { return (sbyte)bBuffer[265]; } set { bBuffer[265] = (byte)value; } }
 

@@ -16,7 +16,7 @@ namespace PCCMON
         /// multiply the editor index by these.
         /// </summary>
         const int iSettingSize = 22, iMixerSize = 41;
-        int pstick;
+        int iIgnored;
         /// <summary>
         /// Shared by reference with every port and mixer entry, so CopyFromBuffer and Load must
         /// copy into this array and never replace it.
@@ -158,7 +158,7 @@ namespace PCCMON
             // Little-endian 16-bit value from bytes 0 and 1, the same byte order BitConverter uses
             // on Windows.
             get { return BitConverter.ToInt16(bBuffer, 0); }
-            set { pstick = value; }
+            set { iIgnored = value; }
         }
 
         [Tab("System"), Category("System"), DisplayName("Aktuelles Setting"), Description("Die Nummer des am Kopter aktiven Settings"), ReadOnly(true)]
@@ -193,7 +193,7 @@ namespace PCCMON
         [Tab("System"), Category("System"), DisplayName("Sender eingelernt"), Description("Gibt an, ob die Fernsteuerung eingelernt wurde"), ReadOnly(true)]
         public int ReceiverSetUp {
             get { return (sbyte)bBuffer[3]; }
-            set { pstick = value; }
+            set { iIgnored = value; }
         }
 
         [Tab("System"), Category("System"), DisplayName("Mixer-Index"), Description("Aktuell eingestellter Mixer"), ReadOnly(true)]

@@ -330,7 +330,7 @@ namespace PCCMON
 
         [Tab("Extras")]
         [Category("Schalter"), Description("EXT-Kanal, mit dem die Bildschirme des OSD gewechselt werden können."), DisplayName("Schirmwechsel EXT Kanal")]
-        public CopterPort2.PortChannel2 ScreeenSwitch
+        public CopterPort2.PortChannel2 ScreenSwitch
         {
             get { return (CopterPort2.PortChannel2)bBuffer[18]; }
             set { bBuffer[18] = (byte)value; }
