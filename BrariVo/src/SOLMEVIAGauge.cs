@@ -85,7 +85,7 @@ namespace BrariVo {
 			bool fGlow = false;
 			
 			int range = iMax - iMin;						// Range of slider
-			float step = (float)range / (float)iTicks;		// How much does gauge increments?
+			float step = (float)range / iTicks;				// How much does gauge increments?
 
 			// HORIZONTAL DRAWING			
 			if (fHorizontal) {
@@ -190,7 +190,7 @@ namespace BrariVo {
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			
 			d1 = iMax - iMin;							// Range of slider
-			d2 = (float)d1 / (float)iTicks;             // How much does gauge increments?
+			d2 = (float)d1 / iTicks;                    // How much does gauge increments?
 			float step = 360f / iTicks;					// Angle of ticks in circle
 
 			float baseV = iMin;
@@ -245,7 +245,7 @@ namespace BrariVo {
 			}
 
 			// Needle
-			baseV = (float)(iValue - iMin) / (float)d1 * 360;
+			baseV = (float)(iValue - iMin) / d1 * 360;
 			cX1 = cX + (int)(Math.Cos(ToRad(baseV)) * (rX - rX / 8));											// Circumference towards needle value
 			cY1 = cY + (int)(Math.Sin(ToRad(baseV)) * (rY - rY / 8));			
 			g.DrawLine(penGreen, cX1, cY1, cX, cY);
@@ -281,7 +281,7 @@ namespace BrariVo {
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 
 			d1 = iMax - iMin;							// Range of slider
-			d2 = (float)d1 / (float)iTicks;             // How much does gauge increments?
+			d2 = (float)d1 / iTicks;                    // How much does gauge increments?
 			float step = 360f / iTicks;					// Angle of ticks in circle
 
 			float baseV = iMin;
@@ -329,7 +329,7 @@ namespace BrariVo {
 			}
 
 			// Needle
-			baseV = (float)(iValue - iMin) / (float)d1 * 360;
+			baseV = (float)(iValue - iMin) / d1 * 360;
 			cX1 = cX + (int)(Math.Cos(ToRad2(baseV)) * (rX - rX / 8));											// Circumference towards needle value
 			cY1 = cY + (int)(Math.Sin(ToRad2(baseV)) * (rY - rY / 8));
 			// The HUD needle is mirrored through the centre, so it spans the whole dial.

@@ -266,14 +266,14 @@ namespace PCCMON
         public int DStickGier { get { return (sbyte)bBuffer[CurrentSetting() + 16]; } set { bBuffer[CurrentSetting() + 16] = (byte)Limiter.Limit(value, 0, 50); } }
 
         [Tab("Gyro"), Category("Gyros"), DisplayName("Filterfrequenz"), Description("Gyro Filterfrequenz. Je niedriger, desto mehr Vibrationen werden gefiltert, aber desto schwammiger reagiert der Kopter auf Störeinflüsse.")]
-        public int FFilter { get { return BitConverter.ToInt16(bBuffer, 257); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit((int)value, 50, 300)), 0, bBuffer, 257, 2); } }
+        public int FFilter { get { return BitConverter.ToInt16(bBuffer, 257); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit(value, 50, 300)), 0, bBuffer, 257, 2); } }
 
         [Tab("Sicherheit"), Category("Akku"), DisplayName("Akku-Warnschwelle"), Description("Falls diese Akkuspannung (in mV) unterschritten wird, beginnt der Summer der SOLMEVIA zu piepen.")]
-        public int LoBatt { get { return BitConverter.ToInt16(bBuffer, 259) * 10; } set { Array.Copy(BitConverter.GetBytes((Int16)(Limiter.Limit((int)value, 5000, 20000)/10)), 0, bBuffer, 259, 2); } }
+        public int LoBatt { get { return BitConverter.ToInt16(bBuffer, 259) * 10; } set { Array.Copy(BitConverter.GetBytes((Int16)(Limiter.Limit(value, 5000, 20000)/10)), 0, bBuffer, 259, 2); } }
         [Tab("Sicherheit"), Category("Failsafe"), DisplayName("Notgas"), Description("Gaswert der eingestellt wird, wenn kein Fernsteuersignal mehr empfangen wird.")]
-        public int FailsafeGas { get { return BitConverter.ToInt16(bBuffer, 261); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit((int)value, 40, 512)), 0, bBuffer, 261, 2); } }
+        public int FailsafeGas { get { return BitConverter.ToInt16(bBuffer, 261); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit(value, 40, 512)), 0, bBuffer, 261, 2); } }
         [Tab("Sicherheit"), Category("Failsafe"), DisplayName("Dauer Notgas"), Description("Zeit (Sekunden), für die das Notgas gegeben wird, nachdem kein Fernsteuersignal mehr empfangen wurde.")]
-        public int FailsafeTime { get { return BitConverter.ToInt16(bBuffer, 263); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit((int)value, 1, 300)), 0, bBuffer, 263, 2); } }
+        public int FailsafeTime { get { return BitConverter.ToInt16(bBuffer, 263); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit(value, 1, 300)), 0, bBuffer, 263, 2); } }
 
         [Tab("Sicherheit"), Category("Not-Aus"), DisplayName("Not-Aus EXT Kanal"), Description("EXT-Kanal, auf den die Not-Aus Funktion für die Motore gelegt wird.")]
         public CopterPort.PortChannel KillSwitch { get { return (CopterPort.PortChannel)bBuffer[256]; } set { bBuffer[256] = (byte)value; } }
@@ -299,7 +299,7 @@ namespace PCCMON
         [Tab("Extras"), Category("Heading Free"), DisplayName("Heading Free Schalter EXT Kanal"), Description("EXT-Kanal, mit dem die Heading Free Funktion geschaltet werden kann.")]
         public CopterPort.PortChannel CarefreeSwitch { get { return (CopterPort.PortChannel)bBuffer[287]; } set { bBuffer[287] = (byte)value; } }
         [Tab("Extras"), Category("Kompass"), DisplayName("Deklination"), Description("Magnetische Deklination für die momentane geographische Position (in 1/10°)")]
-        public int Declination { get { return BitConverter.ToInt16(bBuffer, 285); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit((int)value, -1800, 1800)), 0, bBuffer, 285, 2); } }
+        public int Declination { get { return BitConverter.ToInt16(bBuffer, 285); } set { Array.Copy(BitConverter.GetBytes((Int16)Limiter.Limit(value, -1800, 1800)), 0, bBuffer, 285, 2); } }
         [Tab("Extras"), Category("GPS"), DisplayName("P GPS"), Description("Proportionalwert für GPS")]
         public int PGPS { get { return (sbyte)bBuffer[289]; } set { bBuffer[289] = (byte)Limiter.Limit(value, 0, 100); } }
         [Tab("Extras"), Category("GPS"), DisplayName("I GPS"), Description("Integralwert für GPS")]
@@ -424,7 +424,7 @@ namespace PCCMON
             XmlElement oElem = oDoc.CreateElement("Parameters");
 
             // Version
-            CreateXmlElement(oDoc, oElem, "Version", 2.ToString());
+            CreateXmlElement(oDoc, oElem, "Version", "2");
 
             CreateXmlElement(oDoc, oElem, "P_PitchRoll", PNick.ToString());
             CreateXmlElement(oDoc, oElem, "I_PitchRoll", INick.ToString());

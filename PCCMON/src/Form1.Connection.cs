@@ -887,9 +887,9 @@ namespace PCCMON
                         }
                     }
 
-                    // 0x54 is 'T'. A telemetry frame carries 38 bytes after "#T", and the XOR of
-                    // bytes 0 to 36 must equal byte 36+1.
-                    if ((bData == 0x54) && (bLastByte == '#'))
+                    // A telemetry frame carries 38 bytes after "#T", and the XOR of bytes 0 to 36
+                    // must equal byte 37.
+                    if ((bData == 'T') && (bLastByte == '#'))
                     {
                         //
                         //	TELEMETRY
@@ -996,9 +996,7 @@ namespace PCCMON
                                 // shows as 12:34:56.
                                 nbTime.Text = String.Format("{0:00}", ((int)(timeOfDay / 1000000))) + ":" + String.Format("{0:00}", ((int)((timeOfDay/10000)% 100))) + ":" + String.Format("{0:00}", (int)((timeOfDay / 100)%100));
 
-                                byte bl = bBuffer[15];
-
-                                nbNumSat.Text = bl.ToString();
+                                nbNumSat.Text = bBuffer[15].ToString();
                                 nbDistWP.Text = String.Format("{0:F1}", (BitConverter.ToInt16(bBuffer, 28) / 10.0f));
                                 nbHeadWP.Text = String.Format("{0:F1}", BitConverter.ToInt16(bBuffer, 30) / 10.0f);
 

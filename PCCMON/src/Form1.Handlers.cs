@@ -23,10 +23,10 @@ namespace PCCMON
             // gives w = 100, gsize = 50, and a 100 px square centred in the box.
             int gsize = w * 8 / 16;
 
-            g.TranslateTransform((float)w, (float)h);
+            g.TranslateTransform(w, h);
             // The track bar counts in 45° steps and is turned backwards with an offset of 45°.
             // Value 0 gives +45°, value 1 gives 0°, and value 2 gives -45°.
-            g.RotateTransform((float)(45 - trackBarDegrees.Value * 45));
+            g.RotateTransform(45 - trackBarDegrees.Value * 45);
             g.FillRectangle(b, -gsize, -gsize, gsize * 2, gsize*2);
             // This small red square sits on one corner of the rotated frame, so the user can see
             // which way the frame is turned.
@@ -447,7 +447,7 @@ namespace PCCMON
         {
             // This is the half-range of the plot, in inverse proportion to the zoom. For example,
             // 100% gives ±200, 200% gives ±100, 400% gives ±50 and 10% gives ±2000.
-            float max = (200f / (float)iZoom) * 100.0f;
+            float max = (200f / iZoom) * 100.0f;
 
             plotter1.Min = -(int)max;
             plotter1.Max = (int)max;
@@ -538,12 +538,12 @@ namespace PCCMON
         private void bSerMotorStart_Click(object sender, EventArgs e)
         {
             // EDIT_MOTORSTART carries 1 to start the motors and 0 to stop them.
-            SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_MOTORSTART, (sbyte)1);
+            SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_MOTORSTART, 1);
         }
 
         private void bSerMotorStop_Click(object sender, EventArgs e)
         {
-            SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_MOTORSTART, (sbyte)0);
+            SendSerialCommand(PCCckInterface.PC_SERIAL_COMMAND.EDIT_MOTORSTART, 0);
         }
 
         private void glControl1_Paint(object sender, PaintEventArgs e)
@@ -577,7 +577,7 @@ namespace PCCMON
                 c.ClientSize = new Size(c.ClientSize.Width, 1);
 
             GL.Viewport(0, 0, c.ClientSize.Width, c.ClientSize.Height);
-            float aspect_ratio = (float)glControl1.Width / (float)glControl1.Height;
+            float aspect_ratio = (float)glControl1.Width / glControl1.Height;
             // This gives a 45° vertical field of view, with near plane 1 and far plane 64. The
             // model, scaled to about 1 unit and seen from 3 units away, falls inside that range.
             OpenTK.Matrix4 perspective = OpenTK.Matrix4.CreatePerspectiveFieldOfView((float)Math.PI / 4, aspect_ratio, 1, 64);
@@ -630,7 +630,7 @@ namespace PCCMON
         protected void Cylinder(float x0, float y0, float z0, float h, float r, int iNumSegments)
         {
             // For example, 50 segments gives an increment of about 0.1257 rad, or 7.2°.
-            float angle_incr = (float)(2.0 * Math.PI) / (float)iNumSegments;
+            float angle_incr = (float)(2.0 * Math.PI) / iNumSegments;
 
             for (int i = 0; i < iNumSegments; i++)
             {

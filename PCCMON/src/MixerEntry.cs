@@ -34,7 +34,7 @@ namespace PCCMON
           get
           {
             // The byte is read back as signed, so 0xE0 reads as -32.
-            return (int)((sbyte)bBuffer[iIndex]);
+            return (sbyte)bBuffer[iIndex];
           }
           // Gas is clamped to the range 0 to 32, so it can never be negative; for example 40 is
           // stored as 32.
@@ -46,7 +46,7 @@ namespace PCCMON
         {
           get
           {
-            return (int)((sbyte)bBuffer[iIndex + 1]);
+            return (sbyte)bBuffer[iIndex + 1];
           }
           // Clamped to the range -32 to 32. A negative value is stored in two's complement, so -32
           // is stored as 0xE0.
@@ -58,7 +58,7 @@ namespace PCCMON
         {
           get
           {
-            return (int)((sbyte)bBuffer[iIndex + 2]);
+            return (sbyte)bBuffer[iIndex + 2];
           }
           // Clamped to the range -32 to 32 and stored as a signed byte at offset 2.
           set { bBuffer[iIndex + 2] = (byte)Limiter.Limit(value, -32, 32); }
@@ -69,7 +69,7 @@ namespace PCCMON
         {
           get
           {
-            return (int)((sbyte)bBuffer[iIndex + 3]);
+            return (sbyte)bBuffer[iIndex + 3];
           }
           // Clamped to the range -32 to 32 and stored as a signed byte at offset 3.
           set { bBuffer[iIndex + 3] = (byte)Limiter.Limit(value, -32, 32); }

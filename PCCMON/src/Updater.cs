@@ -144,7 +144,7 @@ namespace PCCMON
 
             Int32 iSpeed = 57600;
             bool fUseOld = false;
-            bool fAbort = false; ;
+            bool fAbort = false;
 
             try
             {
@@ -274,7 +274,7 @@ namespace PCCMON
                     oProgressDlg.textProgress.Update();
                     oProgressDlg.Update();
                     Application.DoEvents();
-                    fAbort = true; ;
+                    fAbort = true;
                 }
             }
 

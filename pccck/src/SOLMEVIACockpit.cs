@@ -99,8 +99,8 @@ namespace pccck {
 			double dblWidth = DistanceBetween(ptCoordLo, ptCoordRu);
 			fDistance = fOldDistance;
 			fBearing = fOldBearing;
-			double dblWidth_pixel = (double)(m_oImage.Width);
-			double dblHeight_pixel = (double)(m_oImage.Height);
+			double dblWidth_pixel = m_oImage.Width;
+			double dblHeight_pixel = m_oImage.Height;
 			//Compute Kilometers per pixel along the image diagonal
 			dblWidth /= Math.Sqrt(dblWidth_pixel * dblWidth_pixel + dblHeight_pixel * dblHeight_pixel);
 			//Compute Pixels from input meters
@@ -227,14 +227,13 @@ namespace pccck {
 		}
 
 		private void picbox_MouseClick(object sender, MouseEventArgs e) {
-			NavObject oNew;;
+			NavObject oNew;
 
 			if (m_oImage == null)
 				return;
-			Point pMouse = e.Location;
 			pointD ptMouse;
 
-			ptMouse.x = pMouse.X;
+			ptMouse.x = e.Location.X;
 			ptMouse.y = e.Location.Y;
 			pointD geoP = ScreenToGeo(ptMouse);
 			if(e.Button == MouseButtons.Left) {
@@ -312,7 +311,7 @@ namespace pccck {
 			g.TranslateTransform(pPix.X, pPix.Y);
 			g.RotateTransform(fBearing);
 			float fDistanceQ = (float)MetersToScreen(fDistance);
-			g.DrawLine(Pens.White, (float)0, (float)0, 0, -fDistanceQ);
+			g.DrawLine(Pens.White, 0, 0, 0, -fDistanceQ);
 			g.EndContainer(window);
 
 			//draw GPS-Course

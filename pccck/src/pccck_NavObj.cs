@@ -77,7 +77,7 @@ namespace pccck {
 			g.FillEllipse(Brushes.LimeGreen, -2, -2, 4, 4);
 			// iRadius is in tenths of a meter, so the default of 5 means 0.5 m. The int cast
 			// truncates, so small radii draw as a zero-size circle.
-			int iYRad = (int) Parent.MetersToScreen((double)iRadius/10.0);
+			int iYRad = (int) Parent.MetersToScreen(iRadius/10.0);
 			g.DrawEllipse(Pens.LimeGreen, -iYRad, -iYRad, iYRad*2, iYRad*2);
 			g.EndContainer(window);
 		}
