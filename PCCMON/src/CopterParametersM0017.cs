@@ -433,7 +433,9 @@ namespace PCCMON
         public CopterPort2.PortChannel2 KillSwitch {
             get { return (CopterPort2.PortChannel2)bBuffer[272]; }
             set { bBuffer[272] = (byte)value; }
-        }        [Tab("Motore"), Category("Motore"), DisplayName("Ansprechfaktor"), Description("Maximale Anzahl von Schritten für einen Motor pro Millisekunde")]
+        }
+
+        [Tab("Motore"), Category("Motore"), DisplayName("Ansprechfaktor"), Description("Maximale Anzahl von Schritten für einen Motor pro Millisekunde")]
         public int MotorSteps {
             get { return (sbyte)bBuffer[271]; }
             // Clamped to 30..120 and then rounded down to a multiple of 5; 47 is stored as 45.
