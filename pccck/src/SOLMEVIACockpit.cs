@@ -31,50 +31,50 @@ namespace pccck {
 				// still shown, but the corner coordinates keep their previous values.
 				foreach (var pItem in oImage.PropertyItems) {
 					if (pItem.Id == 37510) {
-												// If a field or a ':' part is missing,
-												// IndexOutOfRange is thrown, and the catch turns it
-												// into false.
-												String strOut = System.Text.Encoding.ASCII.GetString(pItem.Value);
-												// Under Mono, libgdiplus (through libexif) puts the
-												// EXIF character code before the text.
-												if (strOut.StartsWith("ASCII\0\0\0"))
-													strOut = strOut.Substring(8);
-												string[] strInfo = strOut.Split(',');
-												if (strInfo[0] != "GEO-Information") {
-													MessageBox.Show("Fehler: Dieses JPG enthält keine GEO-Informationen!");
-													oImage.Dispose();
-													return false;
-												}
-												string[] strUL = strInfo[1].Split(':');
-												// Invariant culture makes '.' the decimal separator
-												// regardless of the user's locale.
-												double dblULy = Convert.ToDouble(strUL[0], System.Globalization.CultureInfo.InvariantCulture);
-												double dblULx = Convert.ToDouble(strUL[1], System.Globalization.CultureInfo.InvariantCulture);
-												string[] strRU = strInfo[2].Split(':');
-												double dblRUy = Convert.ToDouble(strRU[0], System.Globalization.CultureInfo.InvariantCulture);
-												double dblRUx = Convert.ToDouble(strRU[1], System.Globalization.CultureInfo.InvariantCulture);
-												string[] strLO = strInfo[3].Split(':');
-												double dblLOy = Convert.ToDouble(strLO[0], System.Globalization.CultureInfo.InvariantCulture);
-												double dblLOx = Convert.ToDouble(strLO[1], System.Globalization.CultureInfo.InvariantCulture);
-												string[] strLL = strInfo[4].Split(':');
-												double dblLLy = Convert.ToDouble(strLL[0], System.Globalization.CultureInfo.InvariantCulture);
-												double dblLLx = Convert.ToDouble(strLL[1], System.Globalization.CultureInfo.InvariantCulture);
+						// If a field or a ':' part is missing,
+						// IndexOutOfRange is thrown, and the catch turns it
+						// into false.
+						String strOut = System.Text.Encoding.ASCII.GetString(pItem.Value);
+						// Under Mono, libgdiplus (through libexif) puts the
+						// EXIF character code before the text.
+						if (strOut.StartsWith("ASCII\0\0\0"))
+							strOut = strOut.Substring(8);
+						string[] strInfo = strOut.Split(',');
+						if (strInfo[0] != "GEO-Information") {
+							MessageBox.Show("Fehler: Dieses JPG enthält keine GEO-Informationen!");
+							oImage.Dispose();
+							return false;
+						}
+						string[] strUL = strInfo[1].Split(':');
+						// Invariant culture makes '.' the decimal separator
+						// regardless of the user's locale.
+						double dblULy = Convert.ToDouble(strUL[0], System.Globalization.CultureInfo.InvariantCulture);
+						double dblULx = Convert.ToDouble(strUL[1], System.Globalization.CultureInfo.InvariantCulture);
+						string[] strRU = strInfo[2].Split(':');
+						double dblRUy = Convert.ToDouble(strRU[0], System.Globalization.CultureInfo.InvariantCulture);
+						double dblRUx = Convert.ToDouble(strRU[1], System.Globalization.CultureInfo.InvariantCulture);
+						string[] strLO = strInfo[3].Split(':');
+						double dblLOy = Convert.ToDouble(strLO[0], System.Globalization.CultureInfo.InvariantCulture);
+						double dblLOx = Convert.ToDouble(strLO[1], System.Globalization.CultureInfo.InvariantCulture);
+						string[] strLL = strInfo[4].Split(':');
+						double dblLLy = Convert.ToDouble(strLL[0], System.Globalization.CultureInfo.InvariantCulture);
+						double dblLLx = Convert.ToDouble(strLL[1], System.Globalization.CultureInfo.InvariantCulture);
 
-												// Only the second and third pairs become the map
-												// corners, and they are stored crosswise. The first
-												// and fourth pairs are parsed but not used.
-												ptCoordLo.y = dblRUy;
-												ptCoordLo.x = dblRUx;
-												ptCoordRu.y = dblLOy;
-												ptCoordRu.x = dblLOx;
-												// The copter starts at the image centre and its
-												// target on the copter, so the first simulated step
-												// has zero distance.
-												ptCopter.x = ptCoordLo.x + ((ptCoordRu.x - ptCoordLo.x) / 2);
-												ptCopter.y = ptCoordLo.y + ((ptCoordRu.y - ptCoordLo.y) / 2);
-												ptTarget = ptCopter;
-											}
+						// Only the second and third pairs become the map
+						// corners, and they are stored crosswise. The first
+						// and fourth pairs are parsed but not used.
+						ptCoordLo.y = dblRUy;
+						ptCoordLo.x = dblRUx;
+						ptCoordRu.y = dblLOy;
+						ptCoordRu.x = dblLOx;
+						// The copter starts at the image centre and its
+						// target on the copter, so the first simulated step
+						// has zero distance.
+						ptCopter.x = ptCoordLo.x + ((ptCoordRu.x - ptCoordLo.x) / 2);
+						ptCopter.y = ptCoordLo.y + ((ptCoordRu.y - ptCoordLo.y) / 2);
+						ptTarget = ptCopter;
 					}
+				}
 				if (m_oImage != null)
 					m_oImage.Dispose();
 				m_oImage = oImage;
@@ -255,8 +255,8 @@ namespace pccck {
 					oNavObjects.Add(oNew);
 					picbox.Invalidate();
 				}
-			// Any left click stops the simulation, even in Select mode.
-			timer1.Enabled = false;
+				// Any left click stops the simulation, even in Select mode.
+				timer1.Enabled = false;
 			}
 		}
 
@@ -300,10 +300,10 @@ namespace pccck {
 			g.DrawEllipse(Pens.Blue, 6, -2, 4, 4);
 			g.FillEllipse(Brushes.Blue, 6, -2, 4, 4);
 
-				// The nick and roll bars are drawn in pixels and scaled by 1.5 along with the
-				// body.
-				g.DrawLine(Pens.Red, 14, 0, 14, -iGPSNick);
-				g.DrawLine(Pens.Lime, 0, 14, iGPSRoll, 14);
+			// The nick and roll bars are drawn in pixels and scaled by 1.5 along with the
+			// body.
+			g.DrawLine(Pens.Red, 14, 0, 14, -iGPSNick);
+			g.DrawLine(Pens.Lime, 0, 14, iGPSRoll, 14);
 
 			g.EndContainer(window);
 
