@@ -148,7 +148,7 @@ namespace PCCMON
 
         /// <summary>
         /// This rebuilds the tab set from the current handler's flags. Each property grid shows
-        /// g_oParameters filtered to the properties that carry its TabAttribute. It must run again
+        /// g_oParameters filtered to the properties that carry its Tab attribute. It must run again
         /// whenever g_oParameters or g_oTelemetryHandler is replaced.
         /// </summary>
         internal void SetupProperties()

@@ -94,7 +94,7 @@ namespace PCCMON
         {
             try
             {
-                // open from the MK itself
+                // open a settings image (.solmevia / .osd) from a file
                 g_oParameters.Load();
                 RefreshSettingsTabs();
             }
@@ -108,7 +108,7 @@ namespace PCCMON
         {
             try
             {
-                // save data to the MK
+                // save the settings image to a file
                 g_oParameters.Save();
             }
             catch (Exception ex)
